@@ -1,0 +1,201 @@
+using UnityEngine;
+using Soomla.Store;
+using SmartLocalization;
+using GooglePlayGames;
+using BestHTTP.JSON;
+using BestHTTP;
+using BestHTTP.SocketIO;
+
+using Kino;
+
+/// <summary>
+/// Season 4 boss; its behaviour is the same as BossSeason3Controller.
+/// </summary>
+public class BossSeason4Controller : MonoBehaviour {
+
+	GameMainScript MainScript;
+
+	public GameObject explosionOnBossPrefab;
+	public AudioClip explosionSmallSound;
+	public AudioClip explosionBigSound;
+
+
+	public GameObject[] spawns;
+
+
+	public float attackInterval;
+	private float nextAttackTime;
+	private int currentAttackPatternIndex;
+	private float laneHeight;
+
+	private bool triggeredDeath;
+
+
+	public GameObject[] darknessEmitters;
+
+	private int[] monsterAttacksAnimHashs  = { Animator.StringToHash("Attack1"), 
+			Animator.StringToHash("Attack2"),
+			Animator.StringToHash("Attack3"),
+	};
+	private int[] mosterAttackPattern = new int[17] {1, 2, 0, 1, 0, 2, 0, 0, 2, 1, 0, 1, 2, 0, 1, 0, 2};
+
+	// Use this for initialization
+	void Start () {
+
+		MainScript = GameObject.Find("GameMainScript").GetComponent<GameMainScript>();
+
+
+		this.gameObject.transform.position = new Vector3(7.54f, 1.61f, 0);
+
+		nextAttackTime = Time.time + attackInterval;
+		currentAttackPatternIndex = 0;
+
+		this.gameObject.GetComponent<MonsterController>().offsetLayers(-10000);
+
+		triggeredDeath = false;
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (MainScript.gameEnded)
+			return;
+
+
+		if (Time.time >= nextAttackTime)
+		{
+			nextAttackTime = Time.time + attackInterval;
+
+			this.gameObject.GetComponent<MonsterController>().anim.SetTrigger(monsterAttacksAnimHashs [mosterAttackPattern[currentAttackPatternIndex]]);
+
+			currentAttackPatternIndex++;
+			if (currentAttackPatternIndex >= mosterAttackPattern.Length)
+				currentAttackPatternIndex = 0;
+
+
+		}
+
+		if (!triggeredDeath)
+		if (this.gameObject.GetComponent<MonsterController>().health <= 0)
+		{
+			triggeredDeath = true;
+
+			this.gameObject.GetComponent<MonsterController>().anim.SetTrigger(Animator.StringToHash("death"));
+
+			// darkhness emitters destroy
+
+
+			foreach (var darknessEmitter in darknessEmitters)
+			{
+				
+				darknessEmitter.GetComponent<ParticleSystem>().Stop();
+				darknessEmitter.transform.parent = null;
+				Destroy(darknessEmitter, 15f);
+
+			}
+
+		}
+	}
+
+	public void spawnAdd()
+	{
+
+		int mi = Random.Range(0, spawns.Length);
+
+		// Only has an effect when spawns is empty, and in that case the indexing below still
+		// fails.
+		if (mi > spawns.Length-1)
+			mi = spawns.Length-1;
+
+		float waitTime = 1f;
+
+		// Fly-in duration for each prefab index; any other index uses 1 second.
+		switch (mi)
+		{
+
+		case 0:
+			waitTime = 0.961f;
+			break;
+		case 1:
+			waitTime = 0.75f;
+			break;
+		case 2:
+			waitTime = 0.667f;
+			break;
+		case 3:
+			waitTime = 0.75f;
+			break;
+
+		}
+
+
+		// Picks one of lanes 1 to 18 out of 20, never the edges.
+		laneHeight = ((MainScript.monstersFieldToY - MainScript.monstersFieldFromY) / 20f);
+		float yc = MainScript.monstersFieldFromY + Random.Range(1, 19) * laneHeight;
+
+		float xc = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
+
+		GameObject go = (GameObject)Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+		if (go.GetComponent<SnapToGrid>() != null)
+			Destroy(go.GetComponent<SnapToGrid>());
+		go.transform.SetParent(MainScript.MainGameField.transform);
+		go.transform.position = this.gameObject.GetComponent<MonsterController>().projectileStartPosGizmo.transform.position;
+
+
+		if (MainScript.levelDifficulty > 1)
+			go = MainScript.updateMonsterPowerByDifficulty(go);
+
+		MainScript.currentEnemiesAlive++;
+
+		// The minion is in spawning state until timeSpawningEnd, moving toward a point 20% to 30%
+		// of the field width in front of the boss.
+		go.GetComponent<MonsterController>().spawenedFrom = go.transform.position;
+		go.GetComponent<MonsterController>().spawenedTo = new Vector3(xc, yc, 0);
+		go.GetComponent<MonsterController>().spawningState = true;
+		go.GetComponent<MonsterController>().timeSpawened = Time.time;
+		go.GetComponent<MonsterController>().timeSpawningEnd = Time.time + waitTime;
+
+
+	}
+
+	public void createExplosionOnBoss()
+	{
+
+		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		go.transform.SetParent(this.gameObject.transform);
+		go.transform.localPosition = new Vector3(Random.Range(-1.42f, 3.82f), Random.Range(-1.14f, 10.6f), 0f);
+		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(1.2f, 1.8f);
+		MainScript.playSound(explosionSmallSound, 0.5f, 0.6f);
+
+
+	}
+
+	public void createLastExplosionOnBoss()
+	{
+
+		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		go.transform.SetParent(this.gameObject.transform);
+		go.transform.localPosition = new Vector3(0.76f, 5.22f, 0f);
+		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(3.2f, 3.5f);
+		MainScript.playSound(explosionBigSound, 0.9f, 1.1f);
+
+
+	}
+
+	public void createOnirs()
+	{
+
+		MainScript.createOnirs(this.gameObject.GetComponent<MonsterController>().deathPoofGizmo.transform.position, this.gameObject.GetComponent<MonsterController>().onirs);
+		MainScript.onirsGotOnLevel += this.gameObject.GetComponent<MonsterController>().onirs;
+
+	}
+
+	public void destroyMonster()
+	{
+
+		Destroy(this.gameObject);
+
+	}
+}
