@@ -1,10 +1,6 @@
 using UnityEngine;
-using Soomla.Store;
 using SmartLocalization;
 using GooglePlayGames;
-using BestHTTP.JSON;
-using BestHTTP;
-using BestHTTP.SocketIO;
 
 using Kino;
 
