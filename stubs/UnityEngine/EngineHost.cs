@@ -116,13 +116,14 @@ namespace UnityEngine
 				if (Runs(mb) && mb.started) CallMessage(mb, "Update", false, null);
 			foreach (MonoBehaviour mb in Live().ToList())
 			{
-				if (!Runs(mb)) continue;
+				// a disabled behaviour keeps its coroutines and invokes; an inactive object does not run them
+				if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
 				foreach (PendingInvoke inv in mb.invokes.Where(i => i.due <= Time.time).ToList())
 				{
 					if (inv.repeat > 0) inv.due += inv.repeat; else mb.invokes.Remove(inv);
 					CallMessage(mb, inv.method, false, null);
 				}
-				foreach (Coroutine c in mb.coroutines.ToList()) if (Runs(mb)) c.Tick();
+				foreach (Coroutine c in mb.coroutines.ToList()) if (!mb.destroyed && mb.gameObject.activeInHierarchy) c.Tick();
 				mb.coroutines.RemoveAll(c => c.finished || c.stopped);
 			}
 			foreach (MonoBehaviour mb in Live().ToList())
@@ -164,7 +165,6 @@ namespace UnityEngine
 
 		static void Disable(MonoBehaviour mb)
 		{
-			mb.StopAllCoroutines();
 			if (!mb.onEnableCalled) return;
 			mb.onEnableCalled = false;
 			CallMessage(mb, "OnDisable", false, null);
@@ -188,7 +188,11 @@ namespace UnityEngine
 		{
 			if (!go.InScene || !go.activeInHierarchy) return;
 			foreach (GameObject g in Subtree(go).ToList())
-				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList()) Disable(mb);
+				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
+				{
+					mb.StopAllCoroutines(); // Unity stops coroutines when their object goes inactive
+					Disable(mb);
+				}
 		}
 
 		internal static void ParentChanged(GameObject go, bool wasActive)
