@@ -6,6 +6,7 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
+	[System.Serializable]
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
@@ -50,6 +51,7 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
+		[System.Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
