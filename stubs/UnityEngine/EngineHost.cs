@@ -107,7 +107,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
 		public static void Frame(float dt)
 		{
-			EndOfFrame(); // what the host did between frames counts as done in the last frame
+			DestroyDue(); // what the host destroyed between frames counts as done in the last frame
 			Time.Advance(dt);
 			foreach (MonoBehaviour mb in Live().Where(m => !m.started).ToList())
 				if (Runs(mb) && !mb.started) { mb.started = true; CallMessage(mb, "Start", false, null); }
@@ -129,22 +129,22 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in Live().ToList())
 				if (Runs(mb) && mb.started) CallMessage(mb, "LateUpdate", false, null);
-			EndOfFrame();
+			DestroyDue();
 			Input.EndFrame();
-		}
-
-		static void EndOfFrame()
-		{
-			foreach (PendingDestroy pd in destroyQueue.Where(p => p.due <= Time.time).ToList())
-			{
-				destroyQueue.Remove(pd);
-				if (pd.target) DestroyNow(pd.target);
-			}
 			if (pendingScene.HasValue)
 			{
 				int scene = pendingScene.Value;
 				pendingScene = null;
 				DoLoadScene(scene);
+			}
+		}
+
+		static void DestroyDue()
+		{
+			foreach (PendingDestroy pd in destroyQueue.Where(p => p.due <= Time.time).ToList())
+			{
+				destroyQueue.Remove(pd);
+				if (pd.target) DestroyNow(pd.target);
 			}
 		}
 
