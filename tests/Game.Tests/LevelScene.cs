@@ -93,7 +93,7 @@ public static class LevelScene
 		MonsterController monster = root.AddComponent<MonsterController>();
 		monster.family = family;
 		monster.health = 40;
-		monster.armor = 4;
+		monster.armor = family == "minion" ? 0 : 4;
 		monster.onirs = 5;
 		monster.speed = 0.5f;
 		monster.attackRange = 5;
@@ -374,6 +374,7 @@ public static class LevelScene
 		m.powerUpPrefab = UIPrefab("PowerUp", typeof(Rigidbody2D), typeof(Animator), typeof(PowerUpController));
 		PowerUpController powerUp = Body<PowerUpController>(m.powerUpPrefab, 0);
 		powerUp.icon = UI("Icon", m.powerUpPrefab, typeof(Image), typeof(Button));
+		powerUp.icon.GetComponent<Button>().interactable = false;
 		powerUp.rays = UI("Rays", m.powerUpPrefab);
 		powerUp.bgInact = UI("BGInactive", m.powerUpPrefab, typeof(Image));
 		powerUp.bgAct = UI("BGActive", m.powerUpPrefab, typeof(Image));
