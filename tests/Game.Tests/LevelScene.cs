@@ -75,6 +75,9 @@ public static class LevelScene
 			if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 	}
 
+	/// <summary>Sets a public field by name, for the families of fields the inspector fills alike.</summary>
+	static void Set(object target, string field, object value) { target.GetType().GetField(field).SetValue(target, value); }
+
 	static GameObject Tagged(GameObject go, string tag) { go.tag = tag; return go; }
 	static Sprite[] Sprites(string name, int count)
 	{
@@ -265,30 +268,15 @@ public static class LevelScene
 		m.levelDesignTreeVines = Obj("TreeVines", treeCnt, typeof(SpriteRenderer));
 		m.bushesFront = Obj("BushesFront", field, typeof(SpriteRenderer));
 		m.levelDesignGround = Obj("Ground", field, typeof(SpriteRenderer));
-		m.spritesTree = Sprites("Tree", 5);
-		m.spritesGrassOnTree = Sprites("Grass", 5);
-		m.spritesBushesFront = Sprites("Bushes", 5);
-		m.spritesGround = Sprites("Ground", 5);
-		m.spritesTreeVines = Sprites("Vines", 5);
 		m.cloudsBack = Obj("CloudsBack", field, typeof(SpriteRenderer));
 		m.cloudsMiddle = Obj("CloudsMiddle", field, typeof(SpriteRenderer));
 		m.cloudsFront = Obj("CloudsFront", field, typeof(SpriteRenderer));
-		m.groundDecorSpring = SeasonDecor("GroundDecorSpring", field, true);
-		m.groundDecorSummer = SeasonDecor("GroundDecorSummer", field, true);
-		m.groundDecorAutumn = SeasonDecor("GroundDecorAutumn", field, true);
-		m.groundDecorWinter = SeasonDecor("GroundDecorWinter", field, true);
-		m.fariHeadDecorSpring = SeasonDecor("HeadSpring", fair, false);
-		m.fariHeadDecorSummer = SeasonDecor("HeadSummer", fair, false);
-		m.fariHeadDecorAutumn = SeasonDecor("HeadAutumn", fair, false);
-		m.fariHeadDecorWinter = SeasonDecor("HeadWinter", fair, false);
-		m.fariEyebrowsSpring = SeasonDecor("EyebrowsSpring", fair, false);
-		m.fariEyebrowsSummer = SeasonDecor("EyebrowsSummer", fair, false);
-		m.fariEyebrowsAutumn = SeasonDecor("EyebrowsAutumn", fair, false);
-		m.fariEyebrowsWinter = SeasonDecor("EyebrowsWinter", fair, false);
-		m.fariBeardSpring = SeasonDecor("BeardSpring", fair, false);
-		m.fariBeardSummer = SeasonDecor("BeardSummer", fair, false);
-		m.fariBeardAutumn = SeasonDecor("BeardAutumn", fair, false);
-		m.fariBeardWinter = SeasonDecor("BeardWinter", fair, false);
+		foreach (string kind in new[] { "Tree", "GrassOnTree", "BushesFront", "Ground", "TreeVines" }) Set(m, "sprites" + kind, Sprites(kind, 5));
+		foreach (string season in new[] { "Spring", "Summer", "Autumn", "Winter" })
+		{
+			Set(m, "groundDecor" + season, SeasonDecor("GroundDecor" + season, field, true));
+			foreach (string part in new[] { "fariHeadDecor", "fariEyebrows", "fariBeard" }) Set(m, part + season, SeasonDecor(part + season, fair, false));
+		}
 		m.decorPrefabs = new[] { Prefab("DecorCow", typeof(SpriteRenderer), typeof(ZindexSetter)) };
 
 		// The UI: health bar, progress, weapon and ability buttons, combo counter, pause menu.
@@ -312,13 +300,11 @@ public static class LevelScene
 		m.comboCounterCnt.SetActive(false);
 		m.comboBGsprites = Sprites("ComboBG", 6);
 		m.pauseMenuScript = PauseMenu(gameUI);
-		Sprite[] icons = Sprites("WeaponIcon", 12);
-		m.forceBallIconSimpleTexture = icons[0]; m.forceBallIconSimpleTextureGlow = icons[1];
-		m.forceBallIconSpearTexture = icons[2]; m.forceBallIconSpearTextureGlow = icons[3];
-		m.forceBallIconSpreadTexture = icons[4]; m.forceBallIconSpreadTextureGlow = icons[5];
-		m.fireBallIconSimpleTexture = icons[6]; m.fireBallIconSimpleTextureGlow = icons[7];
-		m.fireBallIconArsenTexture = icons[8]; m.fireBallIconArsenTextureGlow = icons[9];
-		m.fireBallIconSlowTexture = icons[10]; m.fireBallIconSlowTextureGlow = icons[11];
+		foreach (string icon in new[] { "forceBallIconSimple", "forceBallIconSpear", "forceBallIconSpread", "fireBallIconSimple", "fireBallIconArsen", "fireBallIconSlow" })
+		{
+			Set(m, icon + "Texture", new Sprite { name = icon });
+			Set(m, icon + "TextureGlow", new Sprite { name = icon + "Glow" });
+		}
 
 		// Values the inspector holds (the skills set the rest in initPlayerStats).
 		m.FireBallSpeed = 1;

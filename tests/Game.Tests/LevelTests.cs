@@ -320,6 +320,112 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void AnEmptyFieldBringsTheNextWaveForwardOnlyOnceTheNextLevelIsOpen()
+	{
+		const string twoWaves = "Test\nTest\n1|Minion;4;0\n20|Minion;4;0";
+		GameMainScript main = Level("3-2-2", twoWaves);
+		EngineHost.Run(1.2f);
+		Monsters().Single().killMonster();
+		EngineHost.Run(1f);
+		Assert.Equal(1, main.currentWave);
+
+		main = Level("3-3-2", twoWaves, c => c.levelsOpen["3-4"] = true);
+		EngineHost.Run(1.2f);
+		Monsters().Single().killMonster();
+		EngineHost.Run(1f);
+		Assert.Equal(2, main.currentWave);
+		Assert.Single(Monsters());
+	}
+
+	[Fact]
+	public void BossLevelsUseTheLowerDifficultyMultipliersAndCarryNoPowerUps()
+	{
+		GameMainScript main = Level("3-13-2", "Test\nTest\n1|Cabanini;4;0\n2|Cabanini;4;0\n3|Cabanini;4;0\n4|Cabanini;4;0");
+		Assert.False(main.powerUpsOnThisLevel);
+		EngineHost.Run(1.2f);
+		MonsterController monster = Monsters().Single();
+		Assert.Equal(new[] { 120, 12, 3, 10 }, new[] { monster.health, monster.armor, monster.attackDamage, monster.onirs });
+	}
+
+	[Fact]
+	public void AimIsClampedHeldOffWhileTheUIHasFocusAndANutDroppedOutsideIsCancelled()
+	{
+		GameMainScript main = Level("3-2-1", OneMinion);
+		main.inputActiveParse(new Vector3(-4, 40, 0));
+		Assert.Equal(37.5f, main.HeroScript.lookAngle);
+		main.endOfActiveInput();
+		GameObject.Find("EventSystem").GetComponent<UnityEngine.EventSystems.EventSystem>().SetSelectedGameObject(main.nutButton);
+		main.inputActiveParse(new Vector3(3, -2, 0));
+		Assert.False(main.Hero.GetComponent<Animator>().GetBool("FireForceBall"));
+
+		main.createNutThroughArcane(main.nutButton);
+		main.inputActiveParse(new Vector3(8.5f, -1, 0));
+		main.endOfActiveInput();
+		Frames(1);
+		Assert.Empty(Tagged("Nut"));
+		Assert.True(main.nutButton.GetComponent<Button>().interactable);
+		Assert.False(main.Hero.GetComponent<Animator>().GetBool("NutAim"));
+	}
+
+	[Fact]
+	public void RapidFireDoublesTheFireRatesForItsTimeAndRechargeReadiesBothAbilities()
+	{
+		GameMainScript main = Level("3-2-1", OneMinion);
+		Animator hero = main.Hero.GetComponent<Animator>();
+		float rate = hero.GetFloat("FireForceBallRate");
+		Assert.Equal(10f, main.usePowerUp(1));
+		Assert.Equal(2 * rate, hero.GetFloat("FireForceBallRate"));
+		EngineHost.Run(10.1f);
+		Assert.Equal(rate, hero.GetFloat("FireForceBallRate"));
+
+		main.startFairSpecialAttack();
+		main.fair.GetComponent<FairController>().executeFairSpecialAttack();
+		Frames(1);
+		Assert.False(main.fairSpecialButton.GetComponent<Button>().interactable);
+		Assert.Equal(0f, main.usePowerUp(3));
+		Frames(1);
+		Assert.True(main.fairSpecialButton.GetComponent<Button>().interactable);
+	}
+
+	[Fact]
+	public void ASingleKillPaysNoComboAndATreeHitPaysThePendingOne()
+	{
+		GameMainScript main = Level("3-2-1", "Test\nTest\n1|Minion;4;0\n4|Minion;4;0|Minion;2;0\n90|Minion;4;0");
+		EngineHost.Run(1.2f);
+		Monsters().Single().killMonster();
+		EngineHost.Run(2.5f);
+		Assert.Equal(0, main.currentCombo);
+		Assert.Equal(5, main.onirsGotOnLevel);
+		EngineHost.Run(0.5f);
+		foreach (MonsterController m in Monsters()) m.killMonster();
+		main.attackTreeHit(0);
+		Assert.Equal(2, main.currentCombo);
+		main.attackTreeHit(1);
+		Assert.Equal(0, main.currentCombo);
+		Assert.Equal(17, main.onirsGotOnLevel);
+	}
+
+	[Fact]
+	public void TheFireballSplashSparesMonstersOutOfReachAndAMissedForceBallLeavesTheField()
+	{
+		GameMainScript main = Level("3-2-1", "Test\nTest\n1|Minion;1;0|Minion;7;0\n90|Minion;4;0", c => c.skillFireballDamageHP = 2);
+		EngineHost.Run(1.2f);
+		MonsterController near = Monsters()[0], far = Monsters()[1];
+		main.changeWeapon("FireBall");
+		main.inputActiveParse(near.transform.position);
+		main.HeroScript.fireFireBallMakeProjectileNow();
+		EngineHost.Run(1.2f);
+		Assert.Equal(new[] { 30, 40 }, new[] { near.health, far.health });
+
+		main.changeWeapon("ForceBall");
+		main.inputActiveParse(new Vector3(3, -4, 0));
+		main.HeroScript.fireArrowMakeProjectileNow();
+		Frames(3);
+		Assert.Empty(Tagged("ForceBall"));
+		Assert.Equal(0, Count("ForceBallBloop"));
+	}
+
+	[Fact]
 	public void EveryLevelTheMenusStartHasItsFileWithMoreWavesThanItsDialogSlots()
 	{
 		GameMainScript main = Level("4-1-2", null);
