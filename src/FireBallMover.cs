@@ -18,7 +18,6 @@ public class FireBallMover : MonoBehaviour {
 	public float slowTime;
 
 	public GameObject arsenCoalsPrefab;
-	public AudioClip explodeSound;
 
 	private GameMainScript MainScript;
 
@@ -33,13 +32,10 @@ public class FireBallMover : MonoBehaviour {
 		}
 	}
 
-	public void explode () {
+	void explode () {
 		GameObject lBloop = Instantiate(MainScript.fireBallBloop, transform.position, new Quaternion()) as GameObject;
 		lBloop.transform.SetParent(MainScript.MainGameField.transform);
 		lBloop.transform.localScale *= fireballScaleMod;
-		if (explodeSound != null) {
-			MainScript.playSound(explodeSound, 0.4f, 0.5f);
-		}
 
 		foreach (GameObject monster in GameObject.FindGameObjectsWithTag("Monster")) {
 			MonsterController monsterScript = monster.GetComponent<MonsterController>();

@@ -9,6 +9,8 @@ using UnityEngine.UI;
 /// Does Unity's part for the level scene (build index 1): the objects the scene holds, wired into
 /// GameMainScript's fields as the editor would, the prefabs it instantiates, and one enemy prefab
 /// per family registered at "Prefabs/Enemies/&lt;name&gt;". The GameControl comes from the menu scene.
+/// Open(control, "season-level-difficulty") starts a level. The level-13 files name the bosses
+/// "BossSeason1".."BossSeason4"; those prefabs are registered by whoever plays a boss level.
 /// </summary>
 public static class LevelScene
 {
