@@ -89,7 +89,7 @@ public class DialogTests : GameTest
 			}
 			main.dialogTabletPrefab = DialogTabletPrefab();
 			main.dialogTabletV2Prefab = DialogV2Prefab();
-			main.tutorialPrefabs = new[] { "Shoot", "Fireball", "Nut", "Fairy" }.Select(TutorialPrefab).ToArray();
+			main.tutorialPrefabs = new[] { "1", "2", "3", "4" }.Select(TutorialPrefab).ToArray();
 		});
 		control.currentLevelToStart = level;
 		SceneManager.LoadScene(LevelScene.BuildIndex);
@@ -194,6 +194,8 @@ public class DialogTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		EngineHost.Run(0.2f);
 		Assert.Null(Dialog());
+		// the tutorial panels are the intro level's only
+		RunTo(3.5f);
 		Assert.Empty(Object.FindObjectsOfType<TutorialController>());
 	}
 
