@@ -9,6 +9,8 @@ using UnityEngine.UI;
 /// Does Unity's part for the level scene (build index 1): the objects the scene holds, wired into
 /// GameMainScript's fields as the editor would, the prefabs it instantiates, and one enemy prefab
 /// per family registered at "Prefabs/Enemies/&lt;name&gt;". The GameControl comes from the menu scene.
+/// Open(control, "season-level-difficulty") starts a level. The level-13 files name the bosses
+/// "BossSeason1".."BossSeason4"; those prefabs are registered by whoever plays a boss level.
 /// </summary>
 public static class LevelScene
 {
@@ -75,6 +77,9 @@ public static class LevelScene
 			if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 	}
 
+	/// <summary>Sets a public field by name, for the families of fields the inspector fills alike.</summary>
+	static void Set(object target, string field, object value) { target.GetType().GetField(field).SetValue(target, value); }
+
 	static GameObject Tagged(GameObject go, string tag) { go.tag = tag; return go; }
 	static Sprite[] Sprites(string name, int count)
 	{
@@ -93,7 +98,7 @@ public static class LevelScene
 		MonsterController monster = root.AddComponent<MonsterController>();
 		monster.family = family;
 		monster.health = 40;
-		monster.armor = 4;
+		monster.armor = family == "minion" ? 0 : 4;
 		monster.onirs = 5;
 		monster.speed = 0.5f;
 		monster.attackRange = 5;
@@ -265,30 +270,15 @@ public static class LevelScene
 		m.levelDesignTreeVines = Obj("TreeVines", treeCnt, typeof(SpriteRenderer));
 		m.bushesFront = Obj("BushesFront", field, typeof(SpriteRenderer));
 		m.levelDesignGround = Obj("Ground", field, typeof(SpriteRenderer));
-		m.spritesTree = Sprites("Tree", 5);
-		m.spritesGrassOnTree = Sprites("Grass", 5);
-		m.spritesBushesFront = Sprites("Bushes", 5);
-		m.spritesGround = Sprites("Ground", 5);
-		m.spritesTreeVines = Sprites("Vines", 5);
 		m.cloudsBack = Obj("CloudsBack", field, typeof(SpriteRenderer));
 		m.cloudsMiddle = Obj("CloudsMiddle", field, typeof(SpriteRenderer));
 		m.cloudsFront = Obj("CloudsFront", field, typeof(SpriteRenderer));
-		m.groundDecorSpring = SeasonDecor("GroundDecorSpring", field, true);
-		m.groundDecorSummer = SeasonDecor("GroundDecorSummer", field, true);
-		m.groundDecorAutumn = SeasonDecor("GroundDecorAutumn", field, true);
-		m.groundDecorWinter = SeasonDecor("GroundDecorWinter", field, true);
-		m.fariHeadDecorSpring = SeasonDecor("HeadSpring", fair, false);
-		m.fariHeadDecorSummer = SeasonDecor("HeadSummer", fair, false);
-		m.fariHeadDecorAutumn = SeasonDecor("HeadAutumn", fair, false);
-		m.fariHeadDecorWinter = SeasonDecor("HeadWinter", fair, false);
-		m.fariEyebrowsSpring = SeasonDecor("EyebrowsSpring", fair, false);
-		m.fariEyebrowsSummer = SeasonDecor("EyebrowsSummer", fair, false);
-		m.fariEyebrowsAutumn = SeasonDecor("EyebrowsAutumn", fair, false);
-		m.fariEyebrowsWinter = SeasonDecor("EyebrowsWinter", fair, false);
-		m.fariBeardSpring = SeasonDecor("BeardSpring", fair, false);
-		m.fariBeardSummer = SeasonDecor("BeardSummer", fair, false);
-		m.fariBeardAutumn = SeasonDecor("BeardAutumn", fair, false);
-		m.fariBeardWinter = SeasonDecor("BeardWinter", fair, false);
+		foreach (string kind in new[] { "Tree", "GrassOnTree", "BushesFront", "Ground", "TreeVines" }) Set(m, "sprites" + kind, Sprites(kind, 5));
+		foreach (string season in new[] { "Spring", "Summer", "Autumn", "Winter" })
+		{
+			Set(m, "groundDecor" + season, SeasonDecor("GroundDecor" + season, field, true));
+			foreach (string part in new[] { "fariHeadDecor", "fariEyebrows", "fariBeard" }) Set(m, part + season, SeasonDecor(part + season, fair, false));
+		}
 		m.decorPrefabs = new[] { Prefab("DecorCow", typeof(SpriteRenderer), typeof(ZindexSetter)) };
 
 		// The UI: health bar, progress, weapon and ability buttons, combo counter, pause menu.
@@ -312,13 +302,11 @@ public static class LevelScene
 		m.comboCounterCnt.SetActive(false);
 		m.comboBGsprites = Sprites("ComboBG", 6);
 		m.pauseMenuScript = PauseMenu(gameUI);
-		Sprite[] icons = Sprites("WeaponIcon", 12);
-		m.forceBallIconSimpleTexture = icons[0]; m.forceBallIconSimpleTextureGlow = icons[1];
-		m.forceBallIconSpearTexture = icons[2]; m.forceBallIconSpearTextureGlow = icons[3];
-		m.forceBallIconSpreadTexture = icons[4]; m.forceBallIconSpreadTextureGlow = icons[5];
-		m.fireBallIconSimpleTexture = icons[6]; m.fireBallIconSimpleTextureGlow = icons[7];
-		m.fireBallIconArsenTexture = icons[8]; m.fireBallIconArsenTextureGlow = icons[9];
-		m.fireBallIconSlowTexture = icons[10]; m.fireBallIconSlowTextureGlow = icons[11];
+		foreach (string icon in new[] { "forceBallIconSimple", "forceBallIconSpear", "forceBallIconSpread", "fireBallIconSimple", "fireBallIconArsen", "fireBallIconSlow" })
+		{
+			Set(m, icon + "Texture", new Sprite { name = icon });
+			Set(m, icon + "TextureGlow", new Sprite { name = icon + "Glow" });
+		}
 
 		// Values the inspector holds (the skills set the rest in initPlayerStats).
 		m.FireBallSpeed = 1;
@@ -374,6 +362,7 @@ public static class LevelScene
 		m.powerUpPrefab = UIPrefab("PowerUp", typeof(Rigidbody2D), typeof(Animator), typeof(PowerUpController));
 		PowerUpController powerUp = Body<PowerUpController>(m.powerUpPrefab, 0);
 		powerUp.icon = UI("Icon", m.powerUpPrefab, typeof(Image), typeof(Button));
+		powerUp.icon.GetComponent<Button>().interactable = false;
 		powerUp.rays = UI("Rays", m.powerUpPrefab);
 		powerUp.bgInact = UI("BGInactive", m.powerUpPrefab, typeof(Image));
 		powerUp.bgAct = UI("BGActive", m.powerUpPrefab, typeof(Image));
