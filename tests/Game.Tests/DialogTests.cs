@@ -123,9 +123,9 @@ public class DialogTests : GameTest
 		Assert.Equal(side * 500, icon.GetComponent<RectTransform>().anchoredPosition.x);
 	}
 
-	static string Shown(GameObject tablet, string part = "Backplate/Text")
+	static string Shown(GameObject tablet)
 	{
-		return tablet.transform.Find(part).GetComponent<Text>().text;
+		return tablet.transform.Find("Backplate/Text").GetComponent<Text>().text;
 	}
 
 	[Fact]
