@@ -93,7 +93,7 @@ public class DialogTests : GameTest
 		});
 		control.currentLevelToStart = level;
 		SceneManager.LoadScene(LevelScene.BuildIndex);
-		Frames(1);
+		Frames(2);
 		levelStart = Time.time;
 		return LevelScene.Main;
 	}

@@ -393,7 +393,7 @@ public static class LevelScene
 		m.tutorialPrefabs = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			m.tutorialPrefabs[i] = DialogPrefab("Tutorial" + i, typeof(DialogTabletController), typeof(TutorialController));
+			m.tutorialPrefabs[i] = DialogPrefab("Tutorial" + i, typeof(TutorialController), typeof(DialogTabletController));
 			m.tutorialPrefabs[i].GetComponent<TutorialController>().duration = 5;
 			m.tutorialPrefabs[i].GetComponent<TutorialController>().textKey = (i + 1).ToString();
 		}
