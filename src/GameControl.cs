@@ -230,7 +230,7 @@ public class GameControl : MonoBehaviour {
 		dailyEventType = newType;
 		dailyCounterTo = dailyTargets[newType];
 		if (hadQuest) {
-			dailyAddedDate = (int)(DateTime.UtcNow.Date.AddDays(1) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+			dailyAddedDate = (int)new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds(); //следующая местная полночь
 			dailyCounter = dailyCounterTo + 1;
 		} else {
 			dailyAddedDate = getUnixTime();

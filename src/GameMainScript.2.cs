@@ -393,7 +393,7 @@ public partial class GameMainScript : MonoBehaviour {
                 var nnut = Instantiate(nut, new Vector3(newx, topy, 0), new Quaternion(0, 0, 0, 0)) as GameObject;
                 nnut.transform.SetParent(MainGameField.transform);
                 nnut.GetComponent<NutController>().endPointY = newy + 0.35f;
-                nnut.GetComponent<NutController>().totalDistance = topy;
+                nnut.GetComponent<NutController>().totalDistance = topy - (newy + 0.35f);
                 nnut.GetComponent<NutController>().health = nutHealth;
                 nnut.GetComponent<NutController>().maxHealth = nutHealth;
                 nnut.GetComponent<NutController>().nutExplodeSize = nutExplodeSize;

@@ -186,6 +186,8 @@ public class LevelTests : GameTest
 		Assert.False(main.nutButton.GetComponent<Button>().interactable);
 
 		Frames(1);
+		// the shadow starts from nothing at the drop height
+		Assert.InRange(GameObject.Find("Shadow(Clone)").GetComponent<SpriteRenderer>().color.a, 0f, 0.05f);
 		for (int i = 0; i < 100 && nut.GetComponent<Rigidbody2D>().velocity.y != 0; i++) Frames(1);
 		Assert.Equal(drop.x, nut.transform.position.x, 3);
 		Assert.InRange(nut.transform.position.y, drop.y, drop.y + 0.35f);
