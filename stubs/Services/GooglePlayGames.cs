@@ -22,8 +22,6 @@ namespace GooglePlayGames
 
 		public static PlayGamesPlatform Activate() { return Instance; }
 
-		public bool IsAuthenticated() { return true; }
-
 		public void IncrementAchievement(string achievementId, int steps, Action<bool> callback)
 		{
 			achievementSteps.TryGetValue(achievementId, out int had);

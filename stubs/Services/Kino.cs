@@ -7,8 +7,6 @@ namespace Kino
 	public class AnalogGlitch : MonoBehaviour
 	{
 		public float scanLineJitter;
-		public float verticalJump;
-		public float horizontalShake;
 		public float colorDrift;
 	}
 

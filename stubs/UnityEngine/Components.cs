@@ -33,20 +33,18 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float angularVelocity;
 		public float gravityScale = 1f;
-		public float mass = 1f;
-		public bool isKinematic;
 
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			velocity += mode == ForceMode2D.Impulse ? force / mass : force * (0.02f / mass);
+			velocity += mode == ForceMode2D.Impulse ? force : force * 0.02f;
 		}
 		public void AddRelativeForce(Vector2 force) { AddForce((Vector2)(transform.rotation * (Vector3)force)); }
 		public void AddRelativeForce(Vector2 force, ForceMode2D mode) { AddForce((Vector2)(transform.rotation * (Vector3)force), mode); }
 
 		internal void Step(float dt)
 		{
-			if (isKinematic || dt <= 0) return;
+			if (dt <= 0) return;
 			velocity += new Vector2(0, -9.81f) * gravityScale * dt;
 			transform.position += (Vector3)(velocity * dt);
 			if (angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt);
@@ -64,7 +62,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 		public Vector2 offset;
 		public virtual Bounds bounds { get { return new Bounds(transform.position + (Vector3)offset, Vector3.zero); } }
 		/// <summary>No contact solver here: two colliders touch when their bounds overlap.</summary>
@@ -99,7 +96,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX;
 	}
 
 	public class ParticleSystem : Component
@@ -152,8 +148,6 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		public int fullPathHash;
-		public float normalizedTime;
 	}
 
 	public class StateMachineBehaviour : ScriptableObject
@@ -188,7 +182,6 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void SetTrigger(int id) { SetTrigger(NameOf(id)); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public void SetBool(int id, bool value) { SetBool(NameOf(id), value); }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }

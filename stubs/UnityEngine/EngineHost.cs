@@ -331,10 +331,6 @@ namespace UnityEngine
 			ct.localPosition = st.localPosition;
 			ct.localRotation = st.localRotation;
 			ct.localScale = st.localScale;
-			if (st is RectTransform sr && ct is RectTransform cr)
-			{
-				cr.sizeDelta = sr.sizeDelta; cr.pivot = sr.pivot; cr.anchorMin = sr.anchorMin; cr.anchorMax = sr.anchorMax;
-			}
 			map[st] = ct;
 			foreach (Component c in source.components.Skip(1))
 			{
@@ -410,15 +406,6 @@ namespace UnityEngine
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float until;
-		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
 	}
 
 	public abstract class CustomYieldInstruction : IEnumerator
