@@ -239,13 +239,13 @@ namespace UnityEngine
 			object result;
 			try { result = m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-			if (result is IEnumerator routine) StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine) StartCoroutine(mb, routine);
 			return true;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(routine, methodName);
+			Coroutine c = new Coroutine(routine);
 			owner.coroutines.Add(c);
 			c.Tick();
 			return c;
@@ -418,18 +418,14 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal bool stopped, finished;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waitingFor;
 		float resumeAt;
 		int lastFrame = -1;
 
-		internal Coroutine(IEnumerator routine, string methodName)
+		internal Coroutine(IEnumerator routine)
 		{
-			this.routine = routine;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -247,12 +246,7 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal readonly List<EngineHost.PendingInvoke> invokes = new List<EngineHost.PendingInvoke>();
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = EngineHost.FindMethod(GetType(), methodName, 0);
-			return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
-		}
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.stopped = true; }
 
 		public void Invoke(string methodName, float time) { invokes.Add(new EngineHost.PendingInvoke(methodName, Time.time + time, -1f)); }
