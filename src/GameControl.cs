@@ -117,6 +117,10 @@ public class GameControl : MonoBehaviour {
 		}
 	}
 
+	void OnLevelWasLoaded (int level) {
+		GetComponent<AudioSource>().volume = 1f; //музыку приглушили в конце уровня - новая сцена играет в полную громкость
+	}
+
 	void OnDestroy () {
 		if (instance == this) instance = null;
 	}

@@ -136,6 +136,9 @@ namespace UnityEngine
 				int scene = pendingScene.Value;
 				pendingScene = null;
 				DoLoadScene(scene);
+				// a scene loaded by the game (not the first one) tells every object after its Awake, before its Start
+				foreach (MonoBehaviour mb in Live().ToList())
+					if (Runs(mb)) CallMessage(mb, "OnLevelWasLoaded", true, scene);
 			}
 		}
 

@@ -86,6 +86,7 @@ public class LevelEndTests : GameTest
 		Frames(2);
 		Assert.Equal("2-6-1", control.currentLevelToStart);
 		Assert.Equal(6, LevelScene.Main.levelNum);
+		Assert.Equal(1f, control.GetComponent<AudioSource>().volume); // the next level's music after the fade
 
 		control = Relaunch();
 		Assert.Equal(2, control.levelsStars["2-5-1"]);
@@ -168,6 +169,10 @@ public class LevelEndTests : GameTest
 		Object.FindObjectOfType<LooseMenuScript>().returnToMenu();
 		Frames(2);
 		Assert.NotNull(GameObject.Find("SelectLevelMenuSpring(Clone)"));
+		GameObject.Find("CompanyLogo").GetComponent<CompanyLogoController>().checkHideLogaAvailibility();
+		Frames(1);
+		Assert.True(control.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1f, control.GetComponent<AudioSource>().volume); // the menu music after a fade cut short
 		control = Relaunch();
 		Assert.Equal(new[] { 187, 5, 1080 }, new[] { control.coins, control.monstersKilled, control.onirsCollected });
 	}
