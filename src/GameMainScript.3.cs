@@ -206,12 +206,11 @@ public partial class GameMainScript : MonoBehaviour
         if (onirsToSpawnNow > 0)
         {
             // Integer division picks the split; for 38 onirs it gives 38 / 15 = 2 large, (38 % 15)
-            // / 4 = 8 / 4 = 2 medium and 38 % 4 = 2 small pickups.
+            // / 4 = 8 / 4 = 2 medium and 8 % 4 = 0 small pickups.
             int howmauch25 = Mathf.FloorToInt(onirsToSpawnNow / 15);
             int howmauch10 = Mathf.FloorToInt((onirsToSpawnNow % 15) / 4);
-            // This count is taken from the whole amount, not from what remains after the larger
-            // pickups.
-            int howmuch1 = onirsToSpawnNow % 4;
+            // This count is taken from what remains after the larger pickups.
+            int howmuch1 = (onirsToSpawnNow % 15) % 4;
 
             if (howmauch25 > 0)
             {
@@ -804,7 +803,7 @@ public partial class GameMainScript : MonoBehaviour
             WaveData newWave = new WaveData(waveData.Length - 1);
 
             //wave time
-            newWave.timestart = System.Convert.ToSingle(waveData[0]);
+            newWave.timestart = System.Convert.ToSingle(waveData[0], System.Globalization.CultureInfo.InvariantCulture);
             for (int y = 1; y < waveData.Length; y++)
             {
                 //monsters
@@ -816,7 +815,7 @@ public partial class GameMainScript : MonoBehaviour
                 //empty monster
                 newMonsterSpawn.monster = monstersData[0];
                 newMonsterSpawn.position = int.Parse(monstersData[1]);
-                newMonsterSpawn.xshift = System.Convert.ToSingle(monstersData[2]);
+                newMonsterSpawn.xshift = System.Convert.ToSingle(monstersData[2], System.Globalization.CultureInfo.InvariantCulture);
 
                 //write to array element
                 newWave.monsters[y - 1] = newMonsterSpawn;

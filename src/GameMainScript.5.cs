@@ -1445,9 +1445,8 @@ public partial class GameMainScript : MonoBehaviour {
 				break;
 		}
 
-		// The interval shrinks by 1 per level to 20 at level 10, then by 0.5 per level. It is not
-		// strictly monotonic near the top of the range: level 43 maps to a longer interval than
-		// level 42. Level 49 gives 1.
+		// The interval shrinks by 1 per level to 20 at level 10, then by 0.5 per level. Levels 42
+		// to 44 all give 4. Level 49 gives 1.
 		switch (gameControlScript.skillTreeRegen) {
 			case 0:
 				// The value comes from a table and is never computed, so it never reaches zero.
@@ -1624,7 +1623,7 @@ public partial class GameMainScript : MonoBehaviour {
 				break;
 
 			case 43:
-				treeHealthRegenInterval = 4.5f;
+				treeHealthRegenInterval = 4.0f;
 				break;
 
 			case 44:

@@ -208,6 +208,7 @@ public class LevelEditor : MonoBehaviour {
 		tempMonster.xshift = 20;
 		System.Array.Resize(ref currentLevelEditing.waves[selectedWave].monsters, currentLevelEditing.waves[selectedWave].monsters.Length+1);
 		currentLevelEditing.waves[selectedWave].monsters[currentLevelEditing.waves[selectedWave].monsters.Length - 1] = tempMonster;
+		updateWavesList();
 		selectWave(0);
 		waveSelectList.GetComponent<Dropdown>().RefreshShownValue();
 	}
@@ -251,12 +252,12 @@ public class LevelEditor : MonoBehaviour {
 		result = currentLevelEditing.name + "\r\n" + currentLevelEditing.music;
 		
 		for(int i=0; i<currentLevelEditing.waves.Length; i++) {
-			// Numbers are written with the current culture, as the parser also reads them, so
-			// files move between machines with different decimal separators only with care.
-			string monsters = System.Convert.ToString(currentLevelEditing.waves[i].timestart);
+			// Numbers are written with a point whatever the culture, as the parsers read them, so
+			// files move between machines with different decimal separators.
+			string monsters = System.Convert.ToString(currentLevelEditing.waves[i].timestart, System.Globalization.CultureInfo.InvariantCulture);
 			
 			for(int x=0; x<currentLevelEditing.waves[i].monsters.Length; x++) {
-				monsters += "|" + currentLevelEditing.waves[i].monsters[x].monster + ";" + currentLevelEditing.waves[i].monsters[x].position + ";" + currentLevelEditing.waves[i].monsters[x].xshift;
+				monsters += "|" + currentLevelEditing.waves[i].monsters[x].monster + ";" + currentLevelEditing.waves[i].monsters[x].position + ";" + currentLevelEditing.waves[i].monsters[x].xshift.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}			
 			
 			result += "\r\n" + monsters;
@@ -397,7 +398,7 @@ public class LevelEditor : MonoBehaviour {
 			string[] currentWave = levelLines[i].Split('|');
 			// A wave line with no "|" gives a wave with zero monsters.
 			WaveData currentWaveData = new WaveData(currentWave.Length-1);
-			currentWaveData.timestart = System.Convert.ToSingle(currentWave[0]);
+			currentWaveData.timestart = System.Convert.ToSingle(currentWave[0], System.Globalization.CultureInfo.InvariantCulture);
 			
 			for(int y=1; y<currentWave.Length; y++) {
 				string[] currentWaveMonster = currentWave[y].Split(';');
@@ -407,7 +408,7 @@ public class LevelEditor : MonoBehaviour {
 				// Each monster entry needs all three ";" fields; a short entry throws an index
 				// error and a bad number a format error.
 				currentWaveMonsterData.position = int.Parse(currentWaveMonster[1]);
-				currentWaveMonsterData.xshift = System.Convert.ToSingle(currentWaveMonster[2]);
+				currentWaveMonsterData.xshift = System.Convert.ToSingle(currentWaveMonster[2], System.Globalization.CultureInfo.InvariantCulture);
 				currentWaveData.monsters[y-1] = currentWaveMonsterData;
 			}
 			
@@ -491,7 +492,7 @@ public class LevelEditor : MonoBehaviour {
 		for(int i=2; i<levelLines.Length; i++) {
 			string[] currentWave = levelLines[i].Split('|');
 			WaveData currentWaveData = new WaveData(currentWave.Length-1);
-			currentWaveData.timestart = System.Convert.ToSingle(currentWave[0]);
+			currentWaveData.timestart = System.Convert.ToSingle(currentWave[0], System.Globalization.CultureInfo.InvariantCulture);
 			
 			for(int y=1; y<currentWave.Length; y++) {
 				string[] currentWaveMonster = currentWave[y].Split(';');
@@ -499,7 +500,7 @@ public class LevelEditor : MonoBehaviour {
 				
 				currentWaveMonsterData.monster = currentWaveMonster[0];
 				currentWaveMonsterData.position = int.Parse(currentWaveMonster[1]);
-				currentWaveMonsterData.xshift = System.Convert.ToSingle(currentWaveMonster[2]);
+				currentWaveMonsterData.xshift = System.Convert.ToSingle(currentWaveMonster[2], System.Globalization.CultureInfo.InvariantCulture);
 				currentWaveData.monsters[y-1] = currentWaveMonsterData;
 			}
 			

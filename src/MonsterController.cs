@@ -241,7 +241,7 @@ public class MonsterController : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		bool carriesPowerUp = this.havePowerUp;
+		bool carriesPowerUp = this.havePowerUp && this.powerUpObject != null;
 		if (carriesPowerUp)
 		{
 			// Position as a percentage across the monster field: 0 at monstersFieldFromX, 100 at
@@ -751,7 +751,9 @@ public class MonsterController : MonoBehaviour
 		{
 			this.damageUI.GetComponentInChildren<BossHPbarController>().updateHealth((float)this.health / (float)this.healthMax, (float)this.armor / (float)this.armorMax);
 		}
-		bool dead = this.health == 0;
+		// Only the hit that takes the last health kills; a later hit in the same frame, before the
+		// destroy, finds the health already at zero and deals none.
+		bool dead = this.health == 0 && hpDamage > 0;
 		if (dead)
 		{
 			// A normal enemy is destroyed at once. A boss only loses its colliders and stays for

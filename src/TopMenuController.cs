@@ -177,11 +177,11 @@ public class TopMenuController: MonoBehaviour {
 	private void updateBGshiftVector() { //вычислить произвольный вектор bgShiftTo (новое конечное направление смещения)
 		lastBGshiftChangeTime=Time.time;
 		// Each call flips the horizontal direction. The int overload of Random.Range excludes its
-		// upper bound, so the vertical component is -1 or 0.
+		// upper bound, so the vertical component is -1, 0 or 1.
 		if (bgShiftTo.x>0f)
-			this.bgShiftTo=new Vector2(-1f,Random.Range(-1,1));
+			this.bgShiftTo=new Vector2(-1f,Random.Range(-1,2));
 		else
-			this.bgShiftTo=new Vector2(1f,Random.Range(-1,1));
+			this.bgShiftTo=new Vector2(1f,Random.Range(-1,2));
 	} //end of function
 	
 	public void openMenu(GameObject menuPrefab) { //открыть определенное меню

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,7 +37,13 @@ public class LevelTests : GameTest
 	[Fact]
 	public void WavesSpawnAtTheirTimesAndLanesFromTheLevelFile()
 	{
-		GameMainScript main = Level("3-2-1", "Test\nTest\n1|Minion;2;0|Dragon;6;50\n5|Sock;-1;0");
+		// The file's points read the same on a device that writes decimals with a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		GameMainScript main = Level("3-2-1", "Test\nTest\n1.0|Minion;2;0|Dragon;6;50.0\n5|Sock;-1;0");
+		CultureInfo.CurrentCulture = culture;
 		EngineHost.Run(0.8f);
 		Assert.Empty(Monsters());
 		EngineHost.Run(0.4f);

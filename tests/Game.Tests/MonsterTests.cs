@@ -153,11 +153,12 @@ public class MonsterTests : GameTest
 		Assert.Equal(Vector2.zero, monster.GetComponent<Rigidbody2D>().velocity);
 
 		Shoot(monster, 100, 0);
+		monster.killMonster();   // a second hit before the frame's end finds it dead already
 		Assert.Equal(5, main.onirsGotOnLevel);
 		Assert.Equal(1, main.dragonsKilled);
 		Frames(1);
 		Assert.False(monster);
-		MonsterDeathPoofController poof = Object.FindObjectOfType<MonsterDeathPoofController>();
+		MonsterDeathPoofController poof = Assert.Single(Object.FindObjectsOfType<MonsterDeathPoofController>());
 		Assert.Equal(5, poof.onirs);
 		Assert.Equal(Color.red, poof.GetComponent<SpriteRenderer>().color);
 		Assert.Contains(walker.deathSound, Sounds.oneShots);
