@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 11: playing a level (GameMainScript and its parts).</summary>
+/// <summary>Playing a level (GameMainScript and its parts).</summary>
 public class LevelTests : GameTest
 {
 	const string OneMinion = "Test\nTest\n1|Minion;4;0\n90|Minion;4;0";

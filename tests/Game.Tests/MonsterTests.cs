@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 12: monsters and the four season bosses in the running level.</summary>
+/// <summary>Monsters and the four season bosses in the running level.</summary>
 public class MonsterTests : GameTest
 {
 	string language = "en";
