@@ -132,7 +132,7 @@ public partial class GameMainScript : MonoBehaviour
         }
 
         //show
-        if (currentCombo > 1 && comboCounterCnt.activeSelf == false)
+        if (currentCombo > 1 && !comboCounterCnt.activeSelf)
         {
             comboCounterCnt.SetActive(true);
         }
@@ -737,7 +737,7 @@ public partial class GameMainScript : MonoBehaviour
         //money for the story
         if (levelNum == 13 && levelSeason >= 1 && levelSeason <= 4)
         {
-            if (gameControlScript.levelsOpen[(levelSeason + 1).ToString() + "-1"] == false)
+            if (!gameControlScript.levelsOpen[(levelSeason + 1).ToString() + "-1"])
             {
                 if (levelSeason == 1) { onirsGotOnLevel += 1000; }
                 if (levelSeason == 2) { onirsGotOnLevel += 2500; }

@@ -52,7 +52,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			// Levels 1 to 13 of season 1 get dialogs only while nextLevelOpened is false.
-			if(nextLevelOpened == false) {
+			if(!nextLevelOpened) {
 				if(level == 1) {
 					if(difficulty == 1) {
 						seriesCounter = 0;
