@@ -140,7 +140,7 @@ public partial class GameMainScript : MonoBehaviour
         //animate scale
         if (currentCombo > 1)
         {
-            comboCounterAnomator.SetTrigger(animatorTickHash);
+            comboCounterAnimator.SetTrigger(animatorTickHash);
         }
 
         //calculate size
@@ -207,41 +207,41 @@ public partial class GameMainScript : MonoBehaviour
         {
             // Integer division picks the split; for 38 onirs it gives 38 / 15 = 2 large, (38 % 15)
             // / 4 = 8 / 4 = 2 medium and 8 % 4 = 0 small pickups.
-            int howmauch25 = Mathf.FloorToInt(onirsToSpawnNow / 15);
-            int howmauch10 = Mathf.FloorToInt((onirsToSpawnNow % 15) / 4);
+            int largePickups = Mathf.FloorToInt(onirsToSpawnNow / 15);
+            int mediumPickups = Mathf.FloorToInt((onirsToSpawnNow % 15) / 4);
             // This count is taken from what remains after the larger pickups.
-            int howmuch1 = (onirsToSpawnNow % 15) % 4;
+            int smallPickups = (onirsToSpawnNow % 15) % 4;
 
-            if (howmauch25 > 0)
+            if (largePickups > 0)
             {
-                for (int i = 0; i < howmauch25; i++)
+                for (int i = 0; i < largePickups; i++)
                 {
-                    GameObject NewScrap = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
+                    GameObject newOnir = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
 
-                    NewScrap.transform.SetParent(MainGameField.transform);
-                    NewScrap.GetComponent<OnirInGameController>().baseSize = 0.8f;
+                    newOnir.transform.SetParent(MainGameField.transform);
+                    newOnir.GetComponent<OnirInGameController>().baseSize = 0.8f;
                 }
             }
 
-            if (howmauch10 > 0)
+            if (mediumPickups > 0)
             {
-                for (int i = 0; i < howmauch10; i++)
+                for (int i = 0; i < mediumPickups; i++)
                 {
-                    GameObject NewScrap = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
+                    GameObject newOnir = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
 
-                    NewScrap.transform.SetParent(MainGameField.transform);
-                    NewScrap.GetComponent<OnirInGameController>().baseSize = 0.6f;
+                    newOnir.transform.SetParent(MainGameField.transform);
+                    newOnir.GetComponent<OnirInGameController>().baseSize = 0.6f;
                 }
             }
 
-            if (howmuch1 > 0)
+            if (smallPickups > 0)
             {
-                for (int i = 0; i < howmuch1; i++)
+                for (int i = 0; i < smallPickups; i++)
                 {
-                    GameObject NewScrap = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
+                    GameObject newOnir = Instantiate(onirSprite, position, new Quaternion(0, 0, 0, 0)) as GameObject;
 
-                    NewScrap.transform.SetParent(MainGameField.transform);
-                    NewScrap.GetComponent<OnirInGameController>().baseSize = 0.4f;
+                    newOnir.transform.SetParent(MainGameField.transform);
+                    newOnir.GetComponent<OnirInGameController>().baseSize = 0.4f;
                 }
             }
 

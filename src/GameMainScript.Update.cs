@@ -173,7 +173,7 @@ public partial class GameMainScript : MonoBehaviour {
             var monsterFieldLenY = monstersFieldToY - monstersFieldFromY;
             // The field height is split into 8 steps, and the lane index times the step gives the
             // spawn Y.
-            var eachWaveLen = monsterFieldLenY / 8;
+            var laneStep = monsterFieldLenY / 8;
 
             var powerUpMonsterIndex = -1;
             if (powerUpsOnThisLevel && wavePowerUp == currentWave) {
@@ -193,7 +193,7 @@ public partial class GameMainScript : MonoBehaviour {
                         // never picked.
                         currentLevelData.waves[currentWave].monsters[iMon].position = Random.Range(1, 8);
                     }
-                    float newY = monstersFieldFromY + currentLevelData.waves[currentWave].monsters[iMon].position * eachWaveLen;
+                    float newY = monstersFieldFromY + currentLevelData.waves[currentWave].monsters[iMon].position * laneStep;
                     // xshift is a percentage of the field width added past the right edge.
                     // Example: from 0 to 10 with xshift 20 gives X = 10 + 10 * 0.2 = 12.
                     float newX = monstersFieldToX + (monstersFieldToX - monstersFieldFromX) * (currentLevelData.waves[currentWave].monsters[iMon].xshift / 100f);
@@ -374,11 +374,11 @@ public partial class GameMainScript : MonoBehaviour {
             nutArcaneDragging = false;
             var newx = nutArcaneDragged.transform.position.x;
             var newy = nutArcaneDragged.transform.position.y;
-            // The variable is named "canceled", but it is true when the nut renderer was visible,
-            // which means the release was inside the field and the nut is dropped.
-            var canceled = nutArcaneDragged.GetComponent<Renderer>().enabled;
+            // This is true when the nut renderer was visible, which means the release was inside
+            // the field and the nut is dropped.
+            var nutDropped = nutArcaneDragged.GetComponent<Renderer>().enabled;
             Destroy(nutArcaneDragged);
-            if (canceled) {
+            if (nutDropped) {
                 // The nut starts 10% of the screen height above the top edge and falls to its
                 // shadow.
                 float topy = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height + Screen.height * 0.1f, 0)).y;
@@ -389,7 +389,7 @@ public partial class GameMainScript : MonoBehaviour {
                 var nuts = GameObject.FindGameObjectsWithTag("Nut");
                 // The count of existing nuts is taken before the new one is created. Adding 1
                 // gives the total including this nut, and 3 or more at once awards achievement 34.
-                var i = nuts.Length;
+                var nutCount = nuts.Length;
                 var nnut = Instantiate(nut, new Vector3(newx, topy, 0), new Quaternion(0, 0, 0, 0)) as GameObject;
                 nnut.transform.SetParent(MainGameField.transform);
                 nnut.GetComponent<NutController>().endPointY = newy + 0.35f;
@@ -410,8 +410,8 @@ public partial class GameMainScript : MonoBehaviour {
                 arracksLastTime[5] = Time.time;
                 checkTimeLimitAttacksAchievement();
 
-                i++;
-                if (i >= 3)
+                nutCount++;
+                if (nutCount >= 3)
                     gameControlScript.addAchievement(34, 1);
             }
 
@@ -518,7 +518,7 @@ public partial class GameMainScript : MonoBehaviour {
             onirsGotOnLevel += currentCombo;
             var stars = Instantiate(comboStarsSplash, comboCounterCnt.transform.position, new Quaternion()) as GameObject;
             Destroy(stars, 1.5f);
-            comboCounterAnomator.SetTrigger(animatorHideHash);
+            comboCounterAnimator.SetTrigger(animatorHideHash);
             comboCounterCnt.SetActive(false);
         }
 

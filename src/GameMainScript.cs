@@ -202,7 +202,7 @@ public partial class GameMainScript : MonoBehaviour {
     public float comboMaxInterval = 2f;
     private float comboClearTime;
 
-    private Animator comboCounterAnomator;
+    private Animator comboCounterAnimator;
     private int animatorTickHash = Animator.StringToHash("tick");
     private int animatorHideHash = Animator.StringToHash("hide");
     private float minComboSize = 0.8f;
@@ -312,7 +312,7 @@ public partial class GameMainScript : MonoBehaviour {
 		treeHPregenerated = 0;
 		monstersArmorTaken = 0;
 		
-        comboCounterAnomator = comboCounter.transform.parent.gameObject.GetComponent<Animator>();
+        comboCounterAnimator = comboCounter.transform.parent.gameObject.GetComponent<Animator>();
 
 		
 		// Placing the last-use time one full cooldown before zero means the nut is ready from the
@@ -641,9 +641,9 @@ public partial class GameMainScript : MonoBehaviour {
 	}
 
 
-    private void OnApplicationFocus(bool pauseStatus)
+    private void OnApplicationFocus(bool hasFocus)
     {
-        if (pauseStatus)
+        if (hasFocus)
         {
         }
         else
