@@ -25,7 +25,7 @@ public partial class GameMainScript : MonoBehaviour {
 		// outside the nextLevelOpened check below.
 		if(season == 1) {
 			if(level == 0) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					// Level 0 uses slots 11, 15 and 16, unlike later levels, which mostly start at
 					// slot 0; each index has to be within the length DialogsData was built with.
 					slot = 11;
@@ -54,7 +54,7 @@ public partial class GameMainScript : MonoBehaviour {
 			// Levels 1 to 13 of season 1 get dialogs only while nextLevelOpened is false.
 			if(!nextLevelOpened) {
 				if(level == 1) {
-					if(difficulty == 1) {
+					if(difficulty == (int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 0.0f;
@@ -82,7 +82,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if(level == 2) {
-					if(difficulty == 1) {
+					if(difficulty == (int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 0.0f;
@@ -120,7 +120,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if(level == 3) {
-					if(difficulty == 1) {
+					if(difficulty == (int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -145,7 +145,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==4) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 2.0f;
@@ -156,7 +156,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==5) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 2.0f;
@@ -167,7 +167,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==6) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						// Level 6 fills only slot 6, not slot 0, so slot 0 keeps whatever it held
 						// before.
 						slot = 6;
@@ -182,7 +182,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==7) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -193,7 +193,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==8) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -205,7 +205,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==9) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -217,7 +217,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==10) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -229,7 +229,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==11) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -241,7 +241,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==12) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						// Level 12 fills only slot 5.
 						slot = 5;
 						dialogData.dialogs[slot].dialogAvail = true;
@@ -253,7 +253,7 @@ public partial class GameMainScript : MonoBehaviour {
 					}
 				}
 				if (level==13) {
-					if (difficulty==1) {
+					if (difficulty==(int)GameDifficulty.Normal) {
 						slot = 0;
 						dialogData.dialogs[slot].dialogAvail = true;
 						dialogData.dialogs[slot].dialogTimeShift = 0.0f;
@@ -275,7 +275,7 @@ public partial class GameMainScript : MonoBehaviour {
 		}
 		if(season == 2) {
 			if(level == 1) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 4.0f;
@@ -287,7 +287,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 2) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 2.0f;
@@ -298,7 +298,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 3) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -317,7 +317,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 4) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -330,7 +330,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 5) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -343,7 +343,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 6) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 5;
 					dialogData.dialogs[slot].dialogAvail = true;
 					// A 25 shift is far larger than any other in this method.
@@ -361,7 +361,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 7) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 2.0f;
@@ -372,7 +372,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 8) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -383,7 +383,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 9) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -395,7 +395,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 10) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -405,7 +405,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 11) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 3.0f;
@@ -416,7 +416,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 12) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					// Season 2 level 12 fills slot 6 only.
 					slot = 6;
 					dialogData.dialogs[slot].dialogAvail = true;
@@ -429,7 +429,7 @@ public partial class GameMainScript : MonoBehaviour {
 				}
 			}
 			if(level == 13) {
-				if(difficulty == 1) {
+				if(difficulty == (int)GameDifficulty.Normal) {
 					slot = 0;
 					dialogData.dialogs[slot].dialogAvail = true;
 					dialogData.dialogs[slot].dialogTimeShift = 1.0f;

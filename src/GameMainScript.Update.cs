@@ -206,7 +206,7 @@ public partial class GameMainScript : MonoBehaviour {
                         monController.havePowerUp = true;
                         monController.powerUpType = powerUpType;
                     }
-                    if (levelDifficulty > 1) {
+                    if (levelDifficulty > (int)GameDifficulty.Normal) {
                         nmon = updateMonsterPowerByDifficulty(nmon);
                     }
                     // The local count goes up so the cap of 40 also covers monsters spawned
