@@ -150,11 +150,9 @@ public class MonsterController : MonoBehaviour
 		}
 		this.gameControl = GameObject.Find("GameControl");
 		this.gameControlScript = this.gameControl.GetComponent<GameControl>();
-		bool notSpawning = !this.spawningState;
-		if (notSpawning)
+		if (!this.spawningState)
 		{
-			bool notBoss = !this.thisIsBoss;
-			if (notBoss)
+			if (!this.thisIsBoss)
 			{
 				// Sorting order comes from the y position so lower enemies draw in front, e.g. y =
 				// -0.5 gives 5000; the random 20, 40 or 60 step keeps enemies on the same row from
@@ -174,8 +172,7 @@ public class MonsterController : MonoBehaviour
 		}
 		this.anim.SetFloat(this.monsterSpeedAnimatorHash, this.speed);
 		this.MainScript = GameObject.Find("GameMainScript").GetComponent<GameMainScript>();
-		bool notBossUI = !this.thisIsBoss;
-		if (notBossUI)
+		if (!this.thisIsBoss)
 		{
 			this.damageUI.SetActive(false);
 		}
@@ -202,8 +199,7 @@ public class MonsterController : MonoBehaviour
 		// Starting the cooldown at spawn means the first attack comes at least attackRate seconds
 		// after Start.
 		this.monsterAttackLastTime = Time.time;
-		bool havePowerUp = this.havePowerUp;
-		if (havePowerUp)
+		if (this.havePowerUp)
 		{
 			Vector3 powerUpPos = this.getMonsterDamagePointsPosition() + new Vector3(0f, 0.2f, 0f);
 			this.powerUpObject = (UnityEngine.Object.Instantiate(this.MainScript.powerUpPrefab, powerUpPos, default(Quaternion)) as GameObject);
@@ -277,11 +273,9 @@ public class MonsterController : MonoBehaviour
 
 	private void Update()
 	{
-		bool havePowerUp = this.havePowerUp;
-		if (havePowerUp)
+		if (this.havePowerUp)
 		{
-			Vector3 powerUpPos = this.getMonsterDamagePointsPosition() + new Vector3(0f, 0.2f, 0f);
-			this.powerUpObject.transform.position = powerUpPos;
+			this.powerUpObject.transform.position = this.getMonsterDamagePointsPosition() + new Vector3(0f, 0.2f, 0f);
 		}
 		// Eases velocity toward targetSpeed by 5% of the gap each frame and snaps once within
 		// 0.04, so starts and restarts are smooth; the y speed is always forced to 0.
@@ -320,8 +314,7 @@ public class MonsterController : MonoBehaviour
 			this.speed = this.initialSpeed;
 			this.anim.speed = 1f;
 		}
-		bool spawning = this.spawningState;
-		if (spawning)
+		if (this.spawningState)
 		{
 			// Progress runs 0..1 over the spawn window; position is interpolated linearly and set
 			// exactly at the end.
@@ -352,22 +345,18 @@ public class MonsterController : MonoBehaviour
 		}
 		else
 		{
-			bool notSpawning = !this.spawningState;
-			if (notSpawning)
+			if (!this.spawningState)
 			{
 				this.targetSpeed = -this.speed;
 			}
 		}
-		bool notStopped = !this.monsterStoped;
-		if (notStopped)
+		if (!this.monsterStoped)
 		{
-			bool notSpawningNow = !this.spawningState;
-			if (notSpawningNow)
+			if (!this.spawningState)
 			{
 				// Trigger mode fires one attack per cooldown only while standing with a target;
 				// bool mode keeps the attack state on while standing and off while moving.
-				bool usesAttackTrigger = !this.attackBoolean;
-				if (usesAttackTrigger)
+				if (!this.attackBoolean)
 				{
 					bool standing = base.gameObject.GetComponent<Rigidbody2D>().velocity.x == 0f;
 					if (standing)
@@ -431,8 +420,7 @@ public class MonsterController : MonoBehaviour
 		bool standing = base.gameObject.GetComponent<Rigidbody2D>().velocity.x == 0f;
 		if (standing)
 		{
-			bool ranged = this.attackWithProjectile;
-			if (ranged)
+			if (this.attackWithProjectile)
 			{
 				GameObject projectileObject = UnityEngine.Object.Instantiate(this.projectile, this.projectileStartPosGizmo.GetComponent<Transform>().position, default(Quaternion)) as GameObject;
 				projectileObject.transform.SetParent(this.MainScript.MainGameField.transform);
@@ -646,8 +634,7 @@ public class MonsterController : MonoBehaviour
 		if (healed)
 		{
 			result = true;
-			bool notBoss = !this.thisIsBoss;
-			if (notBoss)
+			if (!this.thisIsBoss)
 			{
 				// The health bar never shows below 5%, and armor is kept just above 0.
 				float hpFill = (float)this.health / (float)this.healthMax;
@@ -728,8 +715,7 @@ public class MonsterController : MonoBehaviour
 		{
 			this.health = 0;
 		}
-		bool notBoss = !this.thisIsBoss;
-		if (notBoss)
+		if (!this.thisIsBoss)
 		{
 			this.damageUI.SetActive(true);
 			float hpFill = (float)this.health / (float)this.healthMax;
@@ -758,11 +744,9 @@ public class MonsterController : MonoBehaviour
 		{
 			// A normal enemy is destroyed at once. A boss only loses its colliders and stays for
 			// its own death sequence.
-			bool notBossDead = !this.thisIsBoss;
-			if (notBossDead)
+			if (!this.thisIsBoss)
 			{
-				bool showPoof = !this.noDeathPoof;
-				if (showPoof)
+				if (!this.noDeathPoof)
 				{
 					this.createDeathPoof();
 				}
@@ -891,8 +875,7 @@ public class MonsterController : MonoBehaviour
 	{
 		this.slowUntil = Time.time + slowTime;
 		this.slowRate = slowRateNew;
-		bool firstSlow = !this.thisMonsterWasSlowed;
-		if (firstSlow)
+		if (!this.thisMonsterWasSlowed)
 		{
 			this.MainScript.monstersSlowed++;
 			this.thisMonsterWasSlowed = true;
@@ -906,8 +889,7 @@ public class MonsterController : MonoBehaviour
 	public void stopMonster()
 	{
 		this.monsterStoped = true;
-		bool usesBoolAttack = this.attackBoolean;
-		if (usesBoolAttack)
+		if (this.attackBoolean)
 		{
 			this.anim.SetBool(this.monsterAttackAnimatorHash, false);
 		}

@@ -38,10 +38,9 @@ public class MonsterGroundColliderController : MonoBehaviour {
 			onCoals = false;
 			switchFiresOff = 0;
 			fireObject.GetComponent<ParticleSystem>().Stop();
-			GameObject oldFireObject = fireObject;
 			// The particles are stopped first and the object is destroyed 1.5 s later, so live
 			// particles can fade out.
-			Destroy(oldFireObject, 1.5f);
+			Destroy(fireObject, 1.5f);
 			fireObject = null;
 		}//Fires off end
 		
@@ -69,8 +68,7 @@ public class MonsterGroundColliderController : MonoBehaviour {
 	void OnDestroy(){
 		if(fireObject != null){
 			fireObject.GetComponent<ParticleSystem>().Stop();
-			GameObject oldFireObject = fireObject;
-			Destroy(oldFireObject, 1.5f);
+			Destroy(fireObject, 1.5f);
 		}
 	}
 	
