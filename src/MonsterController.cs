@@ -395,11 +395,9 @@ public class MonsterController : MonoBehaviour
 	/// </summary>
 	public void attackObstacleHit()
 	{
-		bool noObstacle = this.obstacle == null;
-		if (!noObstacle)
+		if (this.obstacle != null)
 		{
-			bool notNut = this.obstacle.GetComponent<NutController>() == null;
-			if (!notNut)
+			if (this.obstacle.GetComponent<NutController>() != null)
 			{
 				this.obstacle.GetComponent<NutController>().health -= this.attackDamage;
 				bool nutHealthNegative = this.obstacle.GetComponent<NutController>().health < 0;
