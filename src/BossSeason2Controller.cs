@@ -256,7 +256,7 @@ public class BossSeason2Controller : MonoBehaviour {
 		GameObject.Find("Main Camera").GetComponent<CameraShake>().decreaseFactor = 2f;
 		GameObject.Find("Main Camera").GetComponent<CameraShake>().shakeDuration = 0.8f;
 
-		GameObject go = (GameObject)Instantiate(spikePrefab, spikeGizmo1.transform.position, new Quaternion()) as GameObject;
+		GameObject go = Instantiate(spikePrefab, spikeGizmo1.transform.position, new Quaternion()) as GameObject;
 
 		go.transform.parent = MainScript.MainGameField.transform;
 		go.transform.position = spikeGizmo1.transform.position;
@@ -267,7 +267,7 @@ public class BossSeason2Controller : MonoBehaviour {
 
 		// Spawns at gizmo 1 but is moved to gizmo 2 on the next line, so gizmo 2 decides where it
 		// starts.
-		GameObject go2 = (GameObject)Instantiate(spikePrefab, spikeGizmo1.transform.position, new Quaternion()) as GameObject;
+		GameObject go2 = Instantiate(spikePrefab, spikeGizmo1.transform.position, new Quaternion()) as GameObject;
 
 		go2.transform.parent = MainScript.MainGameField.transform;
 		go2.transform.position = spikeGizmo2.transform.position;
@@ -295,7 +295,7 @@ public class BossSeason2Controller : MonoBehaviour {
 	public void createEnergyBall()
 	{
 
-		GameObject go = (GameObject)Instantiate(energyBallPrefab, energyBallGizmo.transform.position, new Quaternion()) as GameObject;
+		GameObject go = Instantiate(energyBallPrefab, energyBallGizmo.transform.position, new Quaternion()) as GameObject;
 
 		go.transform.parent = MainScript.MainGameField.transform;
 		go.transform.position = energyBallGizmo.transform.position;
@@ -338,7 +338,7 @@ public class BossSeason2Controller : MonoBehaviour {
 
 			int mi = Random.Range(0, spawns.Length);
 
-			GameObject go = (GameObject)Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+			GameObject go = Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
 			if (go.GetComponent<SnapToGrid>() != null)
 				Destroy(go.GetComponent<SnapToGrid>());
 			go.transform.SetParent(MainScript.MainGameField.transform);
@@ -361,7 +361,7 @@ public class BossSeason2Controller : MonoBehaviour {
 	public void createExplosionOnBoss()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 		go.transform.localPosition = new Vector3(Random.Range(-4.69f, -0.61f), Random.Range(1.88f, 5.1f), 0f);
 		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(0.6f, 0.9f);
@@ -372,7 +372,7 @@ public class BossSeason2Controller : MonoBehaviour {
 	public void createExplosionOnBoss1()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 
 		go.transform.localPosition = new Vector3(Random.Range(-9.8f, 0.48f), Random.Range(-5.26f, 2.08f), 0f);
@@ -383,7 +383,7 @@ public class BossSeason2Controller : MonoBehaviour {
 	public void createExplosionOnBoss2()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 
 		// Random.Range with reversed float bounds still returns a value between the two.
@@ -395,7 +395,7 @@ public class BossSeason2Controller : MonoBehaviour {
 	public void createLastExplosionOnBoss()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 		go.transform.localPosition = new Vector3(-2.72f, 1.29f, 0f);
 		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(3.2f, 3.5f);

@@ -133,7 +133,7 @@ public class BossSeason4Controller : MonoBehaviour {
 
 		float xc = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
 
-		GameObject go = (GameObject)Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+		GameObject go = Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
 		if (go.GetComponent<SnapToGrid>() != null)
 			Destroy(go.GetComponent<SnapToGrid>());
 		go.transform.SetParent(MainScript.MainGameField.transform);
@@ -159,7 +159,7 @@ public class BossSeason4Controller : MonoBehaviour {
 	public void createExplosionOnBoss()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 		go.transform.localPosition = new Vector3(Random.Range(-1.42f, 3.82f), Random.Range(-1.14f, 10.6f), 0f);
 		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(1.2f, 1.8f);
@@ -171,7 +171,7 @@ public class BossSeason4Controller : MonoBehaviour {
 	public void createLastExplosionOnBoss()
 	{
 
-		GameObject go = (GameObject)Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
+		GameObject go = Instantiate(explosionOnBossPrefab, new Vector3(), new Quaternion()) as GameObject;
 		go.transform.SetParent(this.gameObject.transform);
 		go.transform.localPosition = new Vector3(0.76f, 5.22f, 0f);
 		go.transform.localScale = new Vector3(1f, 1f, 1f) * Random.Range(3.2f, 3.5f);

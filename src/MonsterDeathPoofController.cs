@@ -26,7 +26,7 @@ public class MonsterDeathPoofController : MonoBehaviour
 
 	public void createOnirs()
 	{
-		this.gameMainScript.createOnirs((Vector2)base.gameObject.transform.position, this.onirs);
+		this.gameMainScript.createOnirs(base.gameObject.transform.position, this.onirs);
 	}
 
 	public AudioClip monsterDieSound;
