@@ -171,7 +171,7 @@ public class BossSeason1Controller : MonoBehaviour {
 	
 			
 				// At difficulty 1 or lower the prefab's stats are used unchanged.
-				if (MainScript.levelDifficulty >1)
+				if (MainScript.levelDifficulty >(int)GameDifficulty.Normal)
 						monster = MainScript.updateMonsterPowerByDifficulty(monster);
 	
 				MainScript.currentEnemiesAlive++;
@@ -209,7 +209,7 @@ public class BossSeason1Controller : MonoBehaviour {
 		monster.transform.localScale = new Vector3(0,0,0) ;		
 		
 		
-		if (MainScript.levelDifficulty >1)
+		if (MainScript.levelDifficulty >(int)GameDifficulty.Normal)
 			monster = MainScript.updateMonsterPowerByDifficulty(monster);
 		
 		MainScript.currentEnemiesAlive++;

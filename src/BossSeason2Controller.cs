@@ -347,7 +347,7 @@ public class BossSeason2Controller : MonoBehaviour {
 			go.transform.position = new Vector2(xc + (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (spawnCounter * 14f / 100f), yc);
 
 
-			if (MainScript.levelDifficulty > 1)
+			if (MainScript.levelDifficulty > (int)GameDifficulty.Normal)
 				go = MainScript.updateMonsterPowerByDifficulty(go);
 
 

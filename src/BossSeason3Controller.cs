@@ -139,7 +139,7 @@ public class BossSeason3Controller : MonoBehaviour {
 		go.transform.position = this.gameObject.GetComponent<MonsterController>().projectileStartPosGizmo.transform.position;
 
 
-		if (MainScript.levelDifficulty > 1)
+		if (MainScript.levelDifficulty > (int)GameDifficulty.Normal)
 			go = MainScript.updateMonsterPowerByDifficulty(go);
 
 
