@@ -59,25 +59,25 @@ public class BossSeason1Controller : MonoBehaviour {
 		if (!showedDialog1 || !showedDialog2)
         {
             // Casts keep the ratio fractional, e.g. 60 of 100 gives 0.6 and fires the first line.
-            float trigger = ((float)gameObject.GetComponent<MonsterController>().health) / ((float)gameObject.GetComponent<MonsterController>().healthMax);
-            if (!showedDialog1 && trigger <= 0.6f)
+            float healthRatio = ((float)gameObject.GetComponent<MonsterController>().health) / ((float)gameObject.GetComponent<MonsterController>().healthMax);
+            if (!showedDialog1 && healthRatio <= 0.6f)
             {
 				if (!MainScript.nextLevelOpened)
                 {
-                        DialogLineData showDialog = new DialogLineData("1-13-1.6", MainScript.dialogSpriteBoss1, "right", MainScript.dialogMathTest);
-					    MainScript.showDialogV2external(0f, new DialogLineData[] {showDialog});
+                        DialogLineData dialogLine = new DialogLineData("1-13-1.6", MainScript.dialogSpriteBoss1, "right", MainScript.dialogMathTest);
+					    MainScript.showDialogV2external(0f, new DialogLineData[] {dialogLine});
                 }
                 // Set even when the line is skipped, so each threshold is handled once; one big
                 // hit can pass both in the same frame.
                 showedDialog1 = true;
             }
 
-            if (!showedDialog2 && trigger <= 0.3f)
+            if (!showedDialog2 && healthRatio <= 0.3f)
             {
                 if (!MainScript.nextLevelOpened)
                 {
-				    DialogLineData showDialog = new DialogLineData("1-13-1.7", MainScript.dialogSpriteBoss1, "right", MainScript.dialogMathTest);
-					MainScript.showDialogV2external(0f, new DialogLineData[] {showDialog});
+				    DialogLineData dialogLine = new DialogLineData("1-13-1.7", MainScript.dialogSpriteBoss1, "right", MainScript.dialogMathTest);
+					MainScript.showDialogV2external(0f, new DialogLineData[] {dialogLine});
                 }
                 showedDialog2 = true;
             }

@@ -104,8 +104,8 @@ public class BossSeason2Controller : MonoBehaviour {
 
 			// Float division gives a fraction, e.g. 45 of 150 health is 0.3, which fires the
 			// second dialog as well if the first has not yet been shown.
-			float hpProc = (float)(this.gameObject.GetComponent<MonsterController>().health) / ((float)this.gameObject.GetComponent<MonsterController>().healthMax);
-			if ((!showedDialog1) && (hpProc <= 0.6f))
+			float healthRatio = (float)(this.gameObject.GetComponent<MonsterController>().health) / ((float)this.gameObject.GetComponent<MonsterController>().healthMax);
+			if ((!showedDialog1) && (healthRatio <= 0.6f))
 			{
 				if (!MainScript.nextLevelOpened)
 					MainScript.showDialogV2external(0, new DialogLineData[] { new DialogLineData("2-13-1.5", MainScript.dialogSpriteBoss2, "right", this.MainScript.dialogBugger) });
@@ -113,7 +113,7 @@ public class BossSeason2Controller : MonoBehaviour {
 				showedDialog1 = true;
 			}
 
-			if ((!showedDialog2) && (hpProc <= 0.3f))
+			if ((!showedDialog2) && (healthRatio <= 0.3f))
 			{
 
 				if (!MainScript.nextLevelOpened)
@@ -325,7 +325,7 @@ public class BossSeason2Controller : MonoBehaviour {
 		laneHeight = ((MainScript.monstersFieldToY - MainScript.monstersFieldFromY) / 8f);
 		
 		// Minions start 5% of the field width beyond its right edge.
-		float xc = MainScript.monstersFieldToX + (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * 0.05f;
+		float startX = MainScript.monstersFieldToX + (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * 0.05f;
 
 		// Gives 1 or 2 minions; the level difficulty is added on top, so difficulty 2 spawns 3 or
 		// 4.
@@ -334,17 +334,17 @@ public class BossSeason2Controller : MonoBehaviour {
 		for (int i=0; i<count + difficulty; i++)
 		{
 
-			float yc = MainScript.monstersFieldFromY + Random.Range(1, 6) * laneHeight;
+			float laneY = MainScript.monstersFieldFromY + Random.Range(1, 6) * laneHeight;
 
-			int mi = Random.Range(0, spawns.Length);
+			int spawnIndex = Random.Range(0, spawns.Length);
 
-			GameObject go = Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+			GameObject go = Instantiate(spawns[spawnIndex], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
 			if (go.GetComponent<SnapToGrid>() != null)
 				Destroy(go.GetComponent<SnapToGrid>());
 			go.transform.SetParent(MainScript.MainGameField.transform);
 			// Each minion since the last spawnCounterClear sits a further 14% of the field width
 			// to the right, so a wave lines up in a column instead of stacking.
-			go.transform.position = new Vector2(xc + (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (spawnCounter * 14f / 100f), yc);
+			go.transform.position = new Vector2(startX + (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (spawnCounter * 14f / 100f), laneY);
 
 
 			if (MainScript.levelDifficulty > (int)GameDifficulty.Normal)

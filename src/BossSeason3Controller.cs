@@ -96,30 +96,30 @@ public class BossSeason3Controller : MonoBehaviour {
 	public void spawnAdd()
 	{
 
-		int mi = Random.Range(0, spawns.Length);
+		int spawnIndex = Random.Range(0, spawns.Length);
 
 		// The int overload never returns Length, so this clamp only matters when spawns is empty,
-		// and then spawns[mi] fails anyway.
-		if (mi > spawns.Length-1)
-			mi = spawns.Length-1;
+		// and then spawns[spawnIndex] fails anyway.
+		if (spawnIndex > spawns.Length-1)
+			spawnIndex = spawns.Length-1;
 
-		float waitTime = 1f;
+		float spawnTime = 1f;
 
 		// The fly-in time for each minion prefab index; indices above 3 keep 1 second.
-		switch (mi)
+		switch (spawnIndex)
 		{
 
 		case 0:
-			waitTime = 0.961f;
+			spawnTime = 0.961f;
 			break;
 		case 1:
-			waitTime = 0.75f;
+			spawnTime = 0.75f;
 			break;
 		case 2:
-			waitTime = 0.667f;
+			spawnTime = 0.667f;
 			break;
 		case 3:
-			waitTime = 0.75f;
+			spawnTime = 0.75f;
 			break;
 
 		}
@@ -127,12 +127,12 @@ public class BossSeason3Controller : MonoBehaviour {
 		// 20 lanes; Random.Range(1, 19) picks lanes 1 to 18, keeping minions off the top and
 		// bottom edges.
 		laneHeight = ((MainScript.monstersFieldToY - MainScript.monstersFieldFromY) / 20f);
-		float yc = MainScript.monstersFieldFromY + Random.Range(1, 19) * laneHeight;
+		float spawnToY = MainScript.monstersFieldFromY + Random.Range(1, 19) * laneHeight;
 
 		// The landing point is 20% to 30% of the field width to the left of the boss.
-		float xc = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
+		float spawnToX = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
 
-		GameObject go = Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+		GameObject go = Instantiate(spawns[spawnIndex], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
 		if (go.GetComponent<SnapToGrid>() != null)
 			Destroy(go.GetComponent<SnapToGrid>());
 		go.transform.SetParent(MainScript.MainGameField.transform);
@@ -148,10 +148,10 @@ public class BossSeason3Controller : MonoBehaviour {
 		// Sets up the spawn fly-in: MonsterController moves the minion from spawenedFrom to
 		// spawenedTo between timeSpawened and timeSpawningEnd.
 		go.GetComponent<MonsterController>().spawenedFrom = go.transform.position;
-		go.GetComponent<MonsterController>().spawenedTo = new Vector3(xc, yc, 0);
+		go.GetComponent<MonsterController>().spawenedTo = new Vector3(spawnToX, spawnToY, 0);
 		go.GetComponent<MonsterController>().spawningState = true;
 		go.GetComponent<MonsterController>().timeSpawened = Time.time;
-		go.GetComponent<MonsterController>().timeSpawningEnd = Time.time + waitTime;
+		go.GetComponent<MonsterController>().timeSpawningEnd = Time.time + spawnTime;
 
 
 	}

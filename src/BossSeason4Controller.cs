@@ -98,30 +98,30 @@ public class BossSeason4Controller : MonoBehaviour {
 	public void spawnAdd()
 	{
 
-		int mi = Random.Range(0, spawns.Length);
+		int spawnIndex = Random.Range(0, spawns.Length);
 
 		// Only has an effect when spawns is empty, and in that case the indexing below still
 		// fails.
-		if (mi > spawns.Length-1)
-			mi = spawns.Length-1;
+		if (spawnIndex > spawns.Length-1)
+			spawnIndex = spawns.Length-1;
 
-		float waitTime = 1f;
+		float spawnTime = 1f;
 
 		// Fly-in duration for each prefab index; any other index uses 1 second.
-		switch (mi)
+		switch (spawnIndex)
 		{
 
 		case 0:
-			waitTime = 0.961f;
+			spawnTime = 0.961f;
 			break;
 		case 1:
-			waitTime = 0.75f;
+			spawnTime = 0.75f;
 			break;
 		case 2:
-			waitTime = 0.667f;
+			spawnTime = 0.667f;
 			break;
 		case 3:
-			waitTime = 0.75f;
+			spawnTime = 0.75f;
 			break;
 
 		}
@@ -129,11 +129,11 @@ public class BossSeason4Controller : MonoBehaviour {
 
 		// Picks one of lanes 1 to 18 out of 20, never the edges.
 		laneHeight = ((MainScript.monstersFieldToY - MainScript.monstersFieldFromY) / 20f);
-		float yc = MainScript.monstersFieldFromY + Random.Range(1, 19) * laneHeight;
+		float spawnToY = MainScript.monstersFieldFromY + Random.Range(1, 19) * laneHeight;
 
-		float xc = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
+		float spawnToX = this.gameObject.transform.position.x - (MainScript.monstersFieldToX - MainScript.monstersFieldFromX) * (Random.Range(20f, 30f)/100f);
 
-		GameObject go = Instantiate(spawns[mi], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
+		GameObject go = Instantiate(spawns[spawnIndex], new Vector3(), new Quaternion(0, 0, 0, 0)) as GameObject;
 		if (go.GetComponent<SnapToGrid>() != null)
 			Destroy(go.GetComponent<SnapToGrid>());
 		go.transform.SetParent(MainScript.MainGameField.transform);
@@ -148,10 +148,10 @@ public class BossSeason4Controller : MonoBehaviour {
 		// The minion is in spawning state until timeSpawningEnd, moving toward a point 20% to 30%
 		// of the field width in front of the boss.
 		go.GetComponent<MonsterController>().spawenedFrom = go.transform.position;
-		go.GetComponent<MonsterController>().spawenedTo = new Vector3(xc, yc, 0);
+		go.GetComponent<MonsterController>().spawenedTo = new Vector3(spawnToX, spawnToY, 0);
 		go.GetComponent<MonsterController>().spawningState = true;
 		go.GetComponent<MonsterController>().timeSpawened = Time.time;
-		go.GetComponent<MonsterController>().timeSpawningEnd = Time.time + waitTime;
+		go.GetComponent<MonsterController>().timeSpawningEnd = Time.time + spawnTime;
 
 
 	}

@@ -94,23 +94,23 @@ public class MonsterGroundColliderController : MonoBehaviour {
 					Vector3 fireInitPos = new Vector3(arsenFireGizmo.transform.position.x - 0.2f, arsenFireGizmo.transform.position.y, 0);
 					fireObject = Instantiate(MainScript.arsenFiresPrefab, fireInitPos, new Quaternion()) as GameObject;
 					
-					Bounds groundBasePaletsCollider = gameObject.GetComponent<Collider2D>().bounds;
+					Bounds colliderBounds = gameObject.GetComponent<Collider2D>().bounds;
 					
-					float boundingRadius = groundBasePaletsCollider.extents.x;
+					float boundingRadius = colliderBounds.extents.x;
 					
-					var fireParticleSys = fireObject.GetComponent<ParticleSystem>().shape;
-					fireParticleSys.radius = boundingRadius;
+					var fireShape = fireObject.GetComponent<ParticleSystem>().shape;
+					fireShape.radius = boundingRadius;
 					// Sorting order falls as y rises (y 0.5 gives -5000), so lower objects draw in
 					// front.
 					fireObject.GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingOrder = (int)(fireObject.GetComponent<Transform>().position.y*-10000);
 					
-					var fireParticleSysMain = fireObject.GetComponent<ParticleSystem>().emission;
-					var fireParticleSysMainRateOverTime = fireParticleSysMain.rate;
+					var fireEmission = fireObject.GetComponent<ParticleSystem>().emission;
+					var emissionRate = fireEmission.rate;
 					
 					// Emission scales with the collider half-width: radius 1.0 gives 1.0/0.5*20 =
 					// 40 particles per second.
-					fireParticleSysMainRateOverTime.constantMin = fireParticleSysMainRateOverTime.constantMax = Mathf.RoundToInt(fireParticleSys.radius/0.5f * 20);
-					fireParticleSysMain.rate = fireParticleSysMainRateOverTime;
+					emissionRate.constantMin = emissionRate.constantMax = Mathf.RoundToInt(fireShape.radius/0.5f * 20);
+					fireEmission.rate = emissionRate;
 				}
 			}
 			switchFiresOff = Time.time + 0.5f;//Timeout until fire stops
