@@ -11,9 +11,9 @@ public class CameraScaleControl : MonoBehaviour {
 	
 		float ratio = 1.7777778f; //16:9 Aspect - Standard Size I build to
 
-		float width = (float)Screen.width;  //Device's current width
-		float height = (float)Screen.height; //Device's current height
-		float deviceRatio = (float)width / (float)height; //The aspect
+		float width = Screen.width;  //Device's current width
+		float height = Screen.height; //Device's current height
+		float deviceRatio = width / height; //The aspect
 
 		//Get the camera and its starting Size (this is based on my build target)
 		float cameraSize = gameObject.GetComponent<Camera> ().orthographicSize;  
