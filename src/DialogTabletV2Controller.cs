@@ -53,7 +53,7 @@ public class DialogTabletV2Controller : MonoBehaviour {
 
 		if (lines [num].audio.Length > 0) {
 			// Picks a random clip from the line's audio array when it has any.
-			MainScript.playSound (lines[num].audio [Mathf.RoundToInt (UnityEngine.Random.Range (0, lines [num].audio.Length))], 0.45f, 0.45f);
+			MainScript.playSound (lines[num].audio [UnityEngine.Random.Range (0, lines [num].audio.Length)], 0.45f, 0.45f);
 		}
 	}
 

@@ -17,7 +17,7 @@ public class LoadingScreenScript : MonoBehaviour {
 		
 		// Integer Random.Range excludes the upper bound, so hints 1 to hintsAll-1 are chosen; hint
 		// keys are "Hint1", "Hint2" and so on.
-		var randomHint = System.Convert.ToString(Mathf.RoundToInt(UnityEngine.Random.Range(1, hintsAll)));
+		var randomHint = System.Convert.ToString(UnityEngine.Random.Range(1, hintsAll));
 		
 		loadingText.GetComponent<Text>().text = gameControlScript.languageManager.GetTextValue("Loading");
 		hintText.GetComponent<Text>().text = gameControlScript.languageManager.GetTextValue("Hint" + randomHint);
