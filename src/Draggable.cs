@@ -36,19 +36,19 @@ public class Draggable : MonoBehaviour {
 		// Shifts the whole hierarchy so its lowest renderer lands exactly on aOffsetAmount and
 		// gaps between children stay as they were: orders 5 and 8 with offset 100 become 100 and
 		// 103.
-		int nimusOffset = getMinOffset(gameObject.transform);
-		addOffsetToChild(gameObject.transform, aOffsetAmount, nimusOffset);
+		int minOffset = getMinOffset(gameObject.transform);
+		addOffsetToChild(gameObject.transform, aOffsetAmount, minOffset);
 	}
-	private void addOffsetToChild(Transform aChild, int aOffset, int nimusOffset)
+	private void addOffsetToChild(Transform aChild, int aOffset, int minOffset)
 	{	
 		SpriteRenderer aRend = aChild.gameObject.GetComponent<SpriteRenderer>();
 		if (aRend)
 		{
-			aRend.sortingOrder += aOffset-nimusOffset;
+			aRend.sortingOrder += aOffset-minOffset;
 		}
 		foreach(Transform child in aChild.transform)
 		{
-			addOffsetToChild(child, aOffset, nimusOffset);
+			addOffsetToChild(child, aOffset, minOffset);
 		}
 	}
 

@@ -87,9 +87,9 @@ public class NutController : MonoBehaviour {
 			}
 		}else{
 			//Spawn specs
-			GameObject actualBoom = Instantiate(explode, gameObject.transform.position, new Quaternion(0, 0, 0, 0)) as GameObject;
-			actualBoom.transform.SetParent(MainScript.MainGameField.transform);
-			actualBoom.transform.localScale *= nutExplodeSize;
+			GameObject actualExplode = Instantiate(explode, gameObject.transform.position, new Quaternion(0, 0, 0, 0)) as GameObject;
+			actualExplode.transform.SetParent(MainScript.MainGameField.transform);
+			actualExplode.transform.localScale *= nutExplodeSize;
 			damageEnemiesOnExplode();
 			// Destroy takes effect at the end of the frame, so the sound call below still runs.
 			Destroy(gameObject);

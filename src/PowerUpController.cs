@@ -19,7 +19,7 @@ public class PowerUpController : MonoBehaviour {
 	public GameObject bgAct;
 	
 	private float powerUpActiveTime;
-	private bool flyToFlyToCoord; 						//Self move switch
+	private bool flyingToCoord; 						//Self move switch
 	public Vector3 flyToCoord; 			//FLy to position
 	
 	private float startTimer;
@@ -57,7 +57,7 @@ public class PowerUpController : MonoBehaviour {
 			gameObject.GetComponent<Animator>().SetTrigger(Animator.StringToHash("destroy"));//Close destroy
 		}
 		
-		if(flyToFlyToCoord && gameObject.GetComponent<RectTransform>().localPosition != flyToCoord){//Self fly
+		if(flyingToCoord && gameObject.GetComponent<RectTransform>().localPosition != flyToCoord){//Self fly
 			Vector3 dir = flyToCoord - gameObject.GetComponent<RectTransform>().localPosition;
 			if(dir.magnitude > 0.1f){
 				// Moves 4% of the remaining distance each frame, snapping once within 0.1.
@@ -93,7 +93,7 @@ public class PowerUpController : MonoBehaviour {
 			
 			
 		}else{
-			flyToFlyToCoord = true;//Fly
+			flyingToCoord = true;//Fly
 			startTimer = Time.time;
 			endTimer = Time.time + powerUpActiveTime;
 			
