@@ -34,10 +34,10 @@ public class DailyQuestMenuController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (gameControlScript.dailyCounter != gameControlScript.dailyCounterTo) {
-			DateTime dateTime1 = DateTime.Today;
+			DateTime today = DateTime.Today;
 			// Fill is the share of today left until midnight; at 18:00 it is 1 - 64800/86400 =
 			// 0.25.
-			timerImage.GetComponent<Image> ().fillAmount = 1 - ((float)(DateTime.Now - dateTime1).TotalSeconds / 86400);
+			timerImage.GetComponent<Image> ().fillAmount = 1 - ((float)(DateTime.Now - today).TotalSeconds / 86400);
 		}
 	}
 	public void buttonClick(){

@@ -141,28 +141,28 @@ public class LevelEditor : MonoBehaviour {
 	public void reorderWaves() {
 		int oldSelectedWaveIndx = selectedWave;
 		
-		float temp = 0;
-		int tempNomer = 0;
+		float earliestTimestart = 0;
+		int earliestWave = 0;
 		
 		// For each slot the loop finds the smallest timestart among the later waves and swaps it
 		// in only when it is strictly earlier, so equal start times keep their order.
 		for(int i=0; i<currentLevelEditing.waves.Length-1; i++) {
-			temp = float.MaxValue;
+			earliestTimestart = float.MaxValue;
 			for(int y=i+1; y<currentLevelEditing.waves.Length; y++) {
-				if (temp > currentLevelEditing.waves[y].timestart) {
-					temp = currentLevelEditing.waves[y].timestart;
-					tempNomer = y;
+				if (earliestTimestart > currentLevelEditing.waves[y].timestart) {
+					earliestTimestart = currentLevelEditing.waves[y].timestart;
+					earliestWave = y;
 				}
 			}
 			
-			if (temp < currentLevelEditing.waves[i].timestart) {
-				WaveData tempWave = currentLevelEditing.waves[tempNomer];
-				currentLevelEditing.waves[tempNomer] = currentLevelEditing.waves[i];
+			if (earliestTimestart < currentLevelEditing.waves[i].timestart) {
+				WaveData tempWave = currentLevelEditing.waves[earliestWave];
+				currentLevelEditing.waves[earliestWave] = currentLevelEditing.waves[i];
 				currentLevelEditing.waves[i] = tempWave;
 				
 				if (selectedWave == i) {
-					selectedWave = tempNomer;
-				} else if (selectedWave == tempNomer) {
+					selectedWave = earliestWave;
+				} else if (selectedWave == earliestWave) {
 					selectedWave = i;
 				}
 			}
@@ -183,9 +183,9 @@ public class LevelEditor : MonoBehaviour {
 	/// of 30; an empty wave array fails here.
 	/// </summary>
 	public void addNewWave() {
-		float temp = currentLevelEditing.waves[currentLevelEditing.waves.Length - 1].timestart + 10;
+		float newTimestart = currentLevelEditing.waves[currentLevelEditing.waves.Length - 1].timestart + 10;
 		WaveData wd = new WaveData(0);
-		wd.timestart = temp;
+		wd.timestart = newTimestart;
 		
 		System.Array.Resize(ref currentLevelEditing.waves, currentLevelEditing.waves.Length+1);
 		currentLevelEditing.waves[currentLevelEditing.waves.Length - 1] = wd;
@@ -219,9 +219,9 @@ public class LevelEditor : MonoBehaviour {
 	/// becomes -1.
 	/// </summary>
 	public void removeCurrentWave() {
-		List<WaveData> oldLevelsList = new List<WaveData>(currentLevelEditing.waves);
-		oldLevelsList.RemoveAt(selectedWave);
-		currentLevelEditing.waves = oldLevelsList.ToArray();
+		List<WaveData> remainingWaves = new List<WaveData>(currentLevelEditing.waves);
+		remainingWaves.RemoveAt(selectedWave);
+		currentLevelEditing.waves = remainingWaves.ToArray();
 		
 		if (selectedWave > (currentLevelEditing.waves.Length - 1)) {
 			selectedWave = currentLevelEditing.waves.Length - 1;
@@ -254,13 +254,13 @@ public class LevelEditor : MonoBehaviour {
 		for(int i=0; i<currentLevelEditing.waves.Length; i++) {
 			// Numbers are written with a point whatever the culture, as the parsers read them, so
 			// files move between machines with different decimal separators.
-			string monsters = System.Convert.ToString(currentLevelEditing.waves[i].timestart, System.Globalization.CultureInfo.InvariantCulture);
+			string waveLine = System.Convert.ToString(currentLevelEditing.waves[i].timestart, System.Globalization.CultureInfo.InvariantCulture);
 			
 			for(int x=0; x<currentLevelEditing.waves[i].monsters.Length; x++) {
-				monsters += "|" + currentLevelEditing.waves[i].monsters[x].monster + ";" + currentLevelEditing.waves[i].monsters[x].position + ";" + currentLevelEditing.waves[i].monsters[x].xshift.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				waveLine += "|" + currentLevelEditing.waves[i].monsters[x].monster + ";" + currentLevelEditing.waves[i].monsters[x].position + ";" + currentLevelEditing.waves[i].monsters[x].xshift.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}			
 			
-			result += "\r\n" + monsters;
+			result += "\r\n" + waveLine;
 		}
 		
 		

@@ -369,13 +369,13 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 		for (int levelNumThis = 1; levelNumThis <= 13; levelNumThis++) {
 			GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + (levelNumThis)).gameObject;
 
-			for (int numStarsThis = 1; numStarsThis <= 4; numStarsThis++) {
-				string levelStarsKey = season + "-" + (levelNumThis) + "-" + (numStarsThis);
+			for (int variantNum = 1; variantNum <= 4; variantNum++) {
+				string levelStarsKey = season + "-" + (levelNumThis) + "-" + (variantNum);
 				if (gameControlScript.levelsStars [levelStarsKey] > 0) {
 					Vector2 baseCoord = new Vector2 (0, 90);
 					Vector2 shiftXY = new Vector2 (23, 0);
 					Vector2 shiftXY2 = new Vector2 (45, 0);
-					switch (numStarsThis) {
+					switch (variantNum) {
 					case 1:
 						break;
 					case 2:

@@ -87,10 +87,10 @@ public class VictoryMenuScript: MonoBehaviour {
         int starsSum=0;
         // Sums all 4 × 13 × 4 = 208 level variants, at most 624 stars. Every such key must exist
         // in levelsStars.
-        for (int id=1; id<=4; id++) { //4 сезона
-            for (int id2=1; id2<=13; id2++) { //13 уровней
-                for (int id3=1; id3<=4; id3++) { //4 варианта уровней
-                    starsSum+=this.gameControlScript.levelsStars[id+"-"+id2+"-"+id3];
+        for (int season=1; season<=4; season++) { //4 сезона
+            for (int row=1; row<=13; row++) { //13 уровней
+                for (int variant=1; variant<=4; variant++) { //4 варианта уровней
+                    starsSum+=this.gameControlScript.levelsStars[season+"-"+row+"-"+variant];
                 } //end of for - levelVariants
             } //end of for - levelsNum
         } //end of for - seasons
