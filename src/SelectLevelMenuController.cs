@@ -60,7 +60,7 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 
 		visualCoins = gameControlScript.coins;
 
-		if (gameControlScript.introSeen == false) {
+		if (!gameControlScript.introSeen) {
 			gameControlScript.introSeen = true;
 			gameControlScript.Save ();
 			StartLevel ("1-0-1");
@@ -203,7 +203,7 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (bonusMenuObject.activeSelf == true) {
+			if (bonusMenuObject.activeSelf) {
 				closeBonusMenu ();
 			} else {
 				gotoMenu (mainMenuPrefab);	
@@ -341,7 +341,7 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 			break;
 		}
 		for (int levelNumThis = 1; levelNumThis <= 13; levelNumThis++) {
-			if (gameControlScript.levelsOpen [season + "-" + (levelNumThis)] == false) {
+			if (!gameControlScript.levelsOpen [season + "-" + (levelNumThis)]) {
 				GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + (levelNumThis)).gameObject;
 				levelObj.GetComponent<Image> ().sprite = levelLockedSprite;
 				levelObj.GetComponent<Button> ().interactable = false;
