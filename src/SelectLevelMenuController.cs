@@ -224,7 +224,7 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 				if (timeSecondsShown < 10) {
 					timeSecondsToShow = "0" + timeSecondsShown.ToString ();
 				}
-				bonusText.GetComponent<Text> ().text = Mathf.FloorToInt ((timeSeconds / 60))+":"+timeSecondsToShow;
+				bonusText.GetComponent<Text> ().text = Mathf.FloorToInt (timeSeconds / 60)+":"+timeSecondsToShow;
 			} else {
 				bonusText.SetActive (false);
 				bonusLabel.SetActive (false);
@@ -341,8 +341,8 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 			break;
 		}
 		for (int levelNumThis = 1; levelNumThis <= 13; levelNumThis++) {
-			if (!gameControlScript.levelsOpen [season + "-" + (levelNumThis)]) {
-				GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + (levelNumThis)).gameObject;
+			if (!gameControlScript.levelsOpen [season + "-" + levelNumThis]) {
+				GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + levelNumThis).gameObject;
 				levelObj.GetComponent<Image> ().sprite = levelLockedSprite;
 				levelObj.GetComponent<Button> ().interactable = false;
 				Destroy (levelObj.transform.Find ("Text").gameObject);
@@ -367,10 +367,10 @@ public class SelectLevelMenuController : MonoBehaviour, IRewardedVideoAdListener
 			break;
 		}
 		for (int levelNumThis = 1; levelNumThis <= 13; levelNumThis++) {
-			GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + (levelNumThis)).gameObject;
+			GameObject levelObj = this.gameObject.transform.parent.transform.Find ("SelectLevel" + levelNumThis).gameObject;
 
 			for (int variantNum = 1; variantNum <= 4; variantNum++) {
-				string levelStarsKey = season + "-" + (levelNumThis) + "-" + (variantNum);
+				string levelStarsKey = season + "-" + levelNumThis + "-" + variantNum;
 				if (gameControlScript.levelsStars [levelStarsKey] > 0) {
 					Vector2 baseCoord = new Vector2 (0, 90);
 					Vector2 shiftXY = new Vector2 (23, 0);
