@@ -248,8 +248,7 @@ public class LevelEditor : MonoBehaviour {
 	/// parses.
 	/// </summary>
 	public void makeFileSaveNow() {
-		string result = string.Empty;
-		result = currentLevelEditing.name + "\r\n" + currentLevelEditing.music;
+		string result = currentLevelEditing.name + "\r\n" + currentLevelEditing.music;
 		
 		for(int i=0; i<currentLevelEditing.waves.Length; i++) {
 			// Numbers are written with a point whatever the culture, as the parsers read them, so
