@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System;
 
 public class ShopMenuScript: MonoBehaviour {
-    public UnityEngine.GameObject gameControl;
+    public GameObject gameControl;
     private GameControl gameControlScript;
     public GameObject topMenuControl;
     private TopMenuController topMenuControlScript;
@@ -17,23 +17,23 @@ public class ShopMenuScript: MonoBehaviour {
 
     private int visualCoins;
 
-    public UnityEngine.GameObject skillsButton;
-    public UnityEngine.GameObject seasonsButton;
-    public UnityEngine.GameObject butBuyNoAds;
-    public UnityEngine.GameObject butBuyBonusOnirs;
-    public UnityEngine.GameObject butBuyOnirsSmall;
-    public UnityEngine.GameObject butBuyOnirsMedium;
-    public UnityEngine.GameObject butBuyOnirsBig;
-    public UnityEngine.GameObject levelsMenu;
-    public UnityEngine.GameObject[] skillsMenus;
+    public GameObject skillsButton;
+    public GameObject seasonsButton;
+    public GameObject butBuyNoAds;
+    public GameObject butBuyBonusOnirs;
+    public GameObject butBuyOnirsSmall;
+    public GameObject butBuyOnirsMedium;
+    public GameObject butBuyOnirsBig;
+    public GameObject levelsMenu;
+    public GameObject[] skillsMenus;
 
     // Use this for initialization
     void Start () {
         // Both objects are looked up by name at runtime and replace any references set in the
         // Inspector; Debug.Assert only reports a missing object and does not stop execution.
-        gameControl = UnityEngine.GameObject.Find("GameControl"); Debug.Assert(gameControl!=null);
+        gameControl = GameObject.Find("GameControl"); Debug.Assert(gameControl!=null);
         gameControlScript = gameControl.GetComponent<GameControl>();
-        topMenuControl = UnityEngine.GameObject.Find("TopMenuController"); Debug.Assert(topMenuControl!=null);
+        topMenuControl = GameObject.Find("TopMenuController"); Debug.Assert(topMenuControl!=null);
         topMenuControlScript = topMenuControl.GetComponent<TopMenuController>();
 
         onirsParticlesAudioSource = onirsCount.GetComponent<AudioSource>();
@@ -102,7 +102,7 @@ public class ShopMenuScript: MonoBehaviour {
     }
 
     public void returnToPrevMenu() {
-        UnityEngine.GameObject prevMenu = levelsMenu;
+        GameObject prevMenu = levelsMenu;
         // Any value not listed here, including null, falls back to the levels menu. The skills
         // cases index skillsMenus directly, so the array must hold at least five entries.
         switch (gameControlScript.returnFromShopMenu) {
@@ -129,7 +129,7 @@ public class ShopMenuScript: MonoBehaviour {
     }
 
     public void gotoSkillsMenu() {
-        UnityEngine.GameObject skillsMenu = skillsMenus[2];
+        GameObject skillsMenu = skillsMenus[2];
         // Unlike returnToPrevMenu, this falls back to skillsMenus[2] when the shop was not opened
         // from a skills menu, for example from level select.
         switch (gameControlScript.returnFromShopMenu) {
@@ -155,7 +155,7 @@ public class ShopMenuScript: MonoBehaviour {
     /// <summary>
     /// Menu switching goes through the top menu controller, which receives the object to open.
     /// </summary>
-    public void gotoMenu(UnityEngine.GameObject menuPrefab) {
+    public void gotoMenu(GameObject menuPrefab) {
         topMenuControlScript.openMenu(menuPrefab);
     }
 
