@@ -229,7 +229,7 @@ public class BossSeason2Controller : MonoBehaviour {
 		Camera.main.gameObject.GetComponent<DigitalGlitch>().enabled = true;
 
 		// Play Sound Manual
-		MainScript.playSound(glitchSounds[Mathf.RoundToInt(Random.Range(0, glitchSounds.Length))], 0.15f, 0.2f);
+		MainScript.playSound(glitchSounds[Random.Range(0, glitchSounds.Length)], 0.15f, 0.2f);
 
 		Camera.main.gameObject.GetComponent<AnalogGlitch>().scanLineJitter = 0.249f;
 		Camera.main.gameObject.GetComponent<AnalogGlitch>().colorDrift = 0.315f;

@@ -18,8 +18,7 @@ public partial class GameMainScript : MonoBehaviour {
 		DialogLineData line3;
 		DialogLineData line4;
 		DialogLineData line5;
-		// Holds the slot index currently being filled; it is reassigned before each block and
-		// never read as a running count.
+		// Holds the slot index currently being filled; it is reassigned before each block.
 		int slot = 0;
 		// Season 1 level 0 is filled even when nextLevelOpened is true, because this block sits
 		// outside the nextLevelOpened check below.

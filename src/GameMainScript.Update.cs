@@ -559,9 +559,7 @@ public partial class GameMainScript : MonoBehaviour {
             thisDialogTablet.GetComponent<DialogTabletController>().icon = characterIcon;
 
             if (voiceSounds.Length > 0) {
-                // The float Range(0, Length) is rounded, so it can reach Length and index past the
-                // array.
-                gameControl.GetComponent<AudioSource>().PlayOneShot(voiceSounds[Mathf.RoundToInt(UnityEngine.Random.Range(0, voiceSounds.Length))],
+                gameControl.GetComponent<AudioSource>().PlayOneShot(voiceSounds[UnityEngine.Random.Range(0, voiceSounds.Length)],
                     UnityEngine.Random.Range(0.8f, 0.9f) * (gameControlScript.soundVolume / 100f));
             }
         }
